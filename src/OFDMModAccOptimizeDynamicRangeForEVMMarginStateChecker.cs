@@ -4,7 +4,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
     using System.Collections.Generic;
     using System.Linq;
     using RFmx.RFSigAn;
-    using RFSigAn;
+    using NationalInstruments.InstrumentFramework.RFSigAn;
 
     /// <summary>
     /// Provides a method to configure an attribute value based on OFDM optimize dynamic range for EVM margin enabled.

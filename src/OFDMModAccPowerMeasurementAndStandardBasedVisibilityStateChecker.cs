@@ -2,7 +2,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 {
     using System.Collections.Generic;
     using RFmx.RFSigAn;
-    using RFSigAn;
+    using NationalInstruments.InstrumentFramework.RFSigAn;
 
     /// <summary>
     /// Determines the visibility of attribute based on whether the OFDM ModAcc power measurement is enabled and whether the attribute is applicable to the standard currently configured.

@@ -2,7 +2,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 {
     using System.Collections.Generic;
     using RFmx.RFSigAn;
-    using RFSigAn;
+    using NationalInstruments.InstrumentFramework.RFSigAn;
 
     /// <summary>
     /// Determines the visibility based on the PPDU type.

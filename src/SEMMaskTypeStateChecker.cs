@@ -3,7 +3,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
     using System.Collections.Generic;
     using System.Linq;
     using RFmx.RFSigAn;
-    using RFSigAn;
+    using NationalInstruments.InstrumentFramework.RFSigAn;
 
     /// <summary>
     /// Determines the visibility state of the custom limit attributes.

@@ -54,6 +54,29 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         private bool _modAccEnabledForPreviousStandard;
 
         /// <summary>
+        /// Initializes an instance of <see cref="StandardAttribute"/>.
+        /// </summary>
+        public StandardAttribute()
+            : base(
+                attributeAccessBehavior: AttributeAccess.ReadWrite,
+                updateBehavior: UpdateBehavior.ChangeAffectsCapabilityTable | UpdateBehavior.Commit,
+                standardId: 10485761,
+                selectorString: new DefaultSelectorStringBuilder(new Dictionary<string, int> { { "WLANSignal", 0 } }),
+                repeatedCapability: true,
+                applicableToMultiCarrierSignal: false,
+                displayName: "Standard",
+                tag: AttributeTag.Standard.ToString(),
+                description: string.Empty,
+                stateChecker: new DefaultStateChecker(),
+                enumValues: ConvertEnumStringPairsToInformationPairs(_standardEnumValuePairs),
+                0L,
+                true,
+                false)
+        {
+            MarkClean();
+        }
+
+        /// <summary>
         /// Configures the attribute with the provided attribute values collection.
         /// </summary>
         /// <param name="attributes">Represents the collection of attribute values.</param>

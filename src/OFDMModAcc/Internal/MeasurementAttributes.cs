@@ -57,7 +57,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         {
             // Kept in a local so the single-point calibrate action below can set and configure
             // this exact instance.
-            MeasurementModeAttribute measurementModeAttribute = new MeasurementModeAttribute(10502246, "Measurement Mode", AttributeTag.OFDMModAcc_MeasurementMode.ToString(), new DefaultStateChecker(), new Dictionary<string, int> { { "WLANSignal", 0 } });
+            OFDMModAccMeasurementModeAttribute measurementModeAttribute = new OFDMModAccMeasurementModeAttribute();
 
             // Starts empty. It is shared by the three band channel attributes and the list below,
             // so all of them read and write one array. Every element is checked against the range
@@ -213,9 +213,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
         /// <summary>
         /// Single-point calibrate. It writes 1 into the measurement mode attribute and pushes it to
-        /// the driver. The mode stays at 1 afterward, because nothing here puts it back.
+        /// the driver. The attribute puts itself back to Measure in the next configuration.
         /// </summary>
-        private static Action<IDriverOperations> CreateCalibrationAction(MeasurementModeAttribute measurementModeAttribute)
+        private static Action<IDriverOperations> CreateCalibrationAction(OFDMModAccMeasurementModeAttribute measurementModeAttribute)
         {
             return driverOperations =>
             {

@@ -8,9 +8,6 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.Wlan.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using NationalInstruments.RFmx.WlanMX;
-
-using AttributeTag = NationalInstruments.RFmx.WlanMX.OFDMModAccAttribute;
 
 #endregion
     internal sealed class MeasurementTraces
@@ -571,7 +568,7 @@ using AttributeTag = NationalInstruments.RFmx.WlanMX.OFDMModAccAttribute;
             // Builds this user's selector from the parent's index attribute plus the WLANUser
             // specifier and the given index. This is how each repeated instance addresses one
             // user's results instead of the shared signal and result selector.
-            string userString = AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index);
+            IDictionary<string, int> userString = AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index);
             IDriverAttribute constellationAttribute = CreateDataAndPilotConstellationTraceAttribute(
                 userString,
                 Strings.UserConstellationTraceLabel,
