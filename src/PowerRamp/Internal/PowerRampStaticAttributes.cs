@@ -1,6 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFmx.Plugin.Internal;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal;
 using NationalInstruments.InstrumentFramework.RFmx.Wlan.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using System.Collections.Generic;
