@@ -95,10 +95,10 @@ namespace Example
             {
                 output.WriteLine($"== {parts.Measurement.Name} settings, tier 1");
                 PrintViewModels(output, parts.Tier1, "  ");
-                foreach (IInstrumentPanelsTierTwoListItem item in parts.Tier2)
+                foreach ((string name, List<IViewModelAttribute> viewModels) in parts.Tier2)
                 {
-                    output.WriteLine($"== {item.Name} settings, tier 2");
-                    PrintViewModels(output, item.CreateViewModelAttributes(), "  ");
+                    output.WriteLine($"== {name} settings, tier 2");
+                    PrintViewModels(output, viewModels, "  ");
                 }
             }
 

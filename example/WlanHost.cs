@@ -25,7 +25,8 @@ namespace Example
         public List<IRepeatedAttributesCollection> ResultCollections { get; set; }
         public List<ITrace> Traces { get; set; }
         public List<IViewModelAttribute> Tier1 { get; set; }
-        public List<IInstrumentPanelsTierTwoListItem> Tier2 { get; set; }
+        /// <summary>The advanced panels by name, built when the host shows them.</summary>
+        public List<(string name, List<IViewModelAttribute> viewModels)> Tier2 { get; set; }
     }
 
     public sealed class WlanHost
@@ -76,7 +77,8 @@ namespace Example
                 if (parts.Measurement.SettingsPanel is IMeasurementSettingsPanelMultipleMeasurements panel)
                 {
                     parts.Tier1 = panel.CreateTier1ViewModelAttributes(PanelBuilder, ByTag(parts.Attributes), ByIndexTag(parts.AttributeCollections)).ToList();
-                    parts.Tier2 = panel.CreateTierTwoListItems(PanelBuilder, ByTag(parts.Attributes), ByIndexTag(parts.AttributeCollections)).ToList();
+                    parts.Tier2 = panel.CreateTierTwoListItems(PanelBuilder, ByTag(parts.Attributes), ByIndexTag(parts.AttributeCollections))
+                        .Select(item => (item.Name, item.CreateViewModelAttributes().ToList())).ToList();
                 }
             }
         }
@@ -97,9 +99,13 @@ namespace Example
         private IEnumerable<IRepeatedAttributesCollection> AllCollections =>
             ModeCollections.Concat(Measurements.SelectMany(parts => parts.AttributeCollections.Concat(parts.ResultCollections)));
 
-        /// <summary>Every attribute, those in the collections' groups included.</summary>
+        private IEnumerable<IRepeatedAttributesCollection> MeasuredCollections =>
+            Measurements.SelectMany(parts => parts.ResultCollections.Concat(parts.Traces.Select(trace => trace.Collection).Where(collection => collection != null)));
+
+        /// <summary>Every attribute, those in the collections' groups and the traces included.</summary>
         public IEnumerable<IDriverAttribute> EveryAttribute =>
-            AllAttributes.Concat(AllCollections.GetGroupAttributes().Select(pair => pair.attribute));
+            AllAttributes.Concat(AllCollections.GetGroupAttributes().Select(pair => pair.attribute))
+                .Concat(Measurements.SelectMany(parts => parts.Traces.SelectMany(trace => trace.TraceAttributes)));
 
         /// <summary>The attributes with the tag; "Tag#i" names the i-th of them only.</summary>
         public List<IDriverAttribute> Find(string name)
@@ -125,6 +131,10 @@ namespace Example
         public void Press(string tag)
         {
             var button = (ActionAttribute)Find(tag).First();
+            if (!button.Visible || !button.Enabled)
+            {
+                throw new ArgumentException($"{tag} can't be pressed now.");
+            }
             button.Press(Driver);
             if (!(button is DriverActionAttribute))
             {
@@ -166,10 +176,7 @@ namespace Example
                 int equals = line.IndexOf('=');
                 string name = line.Substring(0, equals).Trim();
                 string value = line.Substring(equals + 1).Trim();
-                foreach (IRepeatedAttributesCollection collection in Measurements.SelectMany(parts => parts.ResultCollections))
-                {
-                    collection.QueryCountAttributes(Driver, null);
-                }
+                QueryMeasuredCounts();
                 foreach (IDriverAttribute attribute in Find(name))
                 {
                     string selectorString = SelectorStringUtility.Format(attribute.Selector);
@@ -192,11 +199,21 @@ namespace Example
         /// <summary>After a measurement: every enabled measurement reads its results.</summary>
         public void ReadResults()
         {
+            QueryMeasuredCounts();
             foreach (MeasurementParts parts in EnabledMeasurements)
             {
                 parts.Measurement.UpdateResults(Driver, null, AllAttributes, null);
             }
             CheckAllStates();
+        }
+
+        /// <summary>The measured counts decide how many result and trace instances there are.</summary>
+        private void QueryMeasuredCounts()
+        {
+            foreach (IRepeatedAttributesCollection collection in MeasuredCollections)
+            {
+                collection.QueryCountAttributes(Driver, null);
+            }
         }
 
         public void CheckAllStates()

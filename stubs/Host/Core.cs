@@ -122,6 +122,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         bool Available { get; }
 
+        /// <summary>The collection holding one waveform attribute a group, or null.</summary>
+        IRepeatedAttributesCollection Collection { get; }
+
         /// <summary>The waveform attributes the trace fetches: its own, or one per group of its collection.</summary>
         IEnumerable<IDriverAttribute> TraceAttributes { get; }
 

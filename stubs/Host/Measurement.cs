@@ -87,7 +87,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         protected abstract IEnumerable<IResultsTablesGrouping> CreateResultsTablesGroupings();
 
-        /// <summary>One table a grouping of the formatter; without groupings, one table of all results.</summary>
+        /// <summary>
+        /// One table a grouping of the formatter (without groupings, one table of all results),
+        /// then one table a result collection for the results of its groups that no grouping lists.
+        /// </summary>
         protected IEnumerable<IResultsTablesGrouping> CreateDefaultResultsTablesGroupings(BaseMeasurementResultsFormatter formatter)
         {
             IReadOnlyDictionary<string, IEnumerable<string>> groupings = formatter.GetResultGroupings();
@@ -96,7 +99,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 groupings = new Dictionary<string, IEnumerable<string>> { { ShortName, _results.Select(result => result.Tag).Distinct().ToList() } };
             }
             var results = _results.Select(result => (result, instance: string.Empty)).Concat(_resultCollections.GetGroupAttributes()).ToList();
-            return groupings.Select(grouping => new ResultsTablesGrouping(grouping.Key, grouping.Value.SelectMany(tag => results.Where(result => result.Item1.Tag == tag)).ToList())).ToList();
+            var tables = groupings.Select(grouping => new ResultsTablesGrouping(grouping.Key, grouping.Value.SelectMany(tag => results.Where(result => result.Item1.Tag == tag)).ToList())).ToList();
+            var listed = new HashSet<string>(groupings.SelectMany(grouping => grouping.Value));
+            foreach (IRepeatedAttributesCollection collection in _resultCollections)
+            {
+                tables.Add(new ResultsTablesGrouping(collection.IndexAttribute.Label, new[] { collection }.GetGroupAttributes().Where(result => !listed.Contains(result.attribute.Tag)).ToList()));
+            }
+            return tables;
         }
 
         private sealed class ResultsTablesGrouping : IResultsTablesGrouping

@@ -75,7 +75,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         private sealed class Trace : ITrace
         {
             private readonly IDriverAttribute[] _attributes;
-            private readonly IRepeatedAttributesCollection _collection;
             private readonly IDriverAttribute[] _availability;
 
             public Trace(string label, string key, IEnumerable<IDriverAttribute> attributes, IRepeatedAttributesCollection collection, IEnumerable<IDriverAttribute> availability)
@@ -83,7 +82,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 Label = label;
                 ConfigurationKey = key;
                 _attributes = attributes.ToArray();
-                _collection = collection;
+                Collection = collection;
                 _availability = availability.ToArray();
             }
 
@@ -93,8 +92,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
             public bool Available { get; private set; }
 
+            public IRepeatedAttributesCollection Collection { get; }
+
             public IEnumerable<IDriverAttribute> TraceAttributes =>
-                _attributes.Concat(_collection == null ? Enumerable.Empty<IDriverAttribute>() : new[] { _collection }.GetGroupAttributes().Select(pair => pair.attribute).OfType<ITraceAttribute>());
+                _attributes.Concat(Collection == null ? Enumerable.Empty<IDriverAttribute>() : new[] { Collection }.GetGroupAttributes().Select(pair => pair.attribute).OfType<ITraceAttribute>());
 
             public void CheckState(IEnumerable<IDriverAttribute> modeAttributes, IRepeatedAttributeSourceManager collectionManager, IDeviceCapabilities deviceCapabilities)
             {
@@ -102,7 +103,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 {
                     attribute.CheckState(modeAttributes, deviceCapabilities);
                 }
-                _collection?.CheckState(modeAttributes, collectionManager, deviceCapabilities);
+                Collection?.CheckState(modeAttributes, collectionManager, deviceCapabilities);
                 Available = _availability.All(attribute => ((IBooleanAttribute)attribute).CurrentValue) && TraceAttributes.Any(attribute => attribute.Visible);
             }
         }
