@@ -311,6 +311,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         SEM_Trace_Spectrum,
 
         // Transmit Power
+        TxP_AllTracesEnabled,
+        TxP_Averaging_Count,
+        TxP_Averaging_Enabled,
+        TxP_BurstDetectionEnabled,
+        TxP_MaximumMeasurementInterval,
+        TxP_MeasurementEnabled,
+        TxP_Results_AveragePowerMean,
+        TxP_Results_PeakPowerMaximum,
         TxP_Trace_PowerTrace,
     }
 }
