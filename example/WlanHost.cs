@@ -105,7 +105,7 @@ namespace Example
         public List<IDriverAttribute> Find(string name)
         {
             string[] parts = name.Split('#');
-            var found = EveryAttribute.Where(attribute => attribute.Tag == parts[0]).Distinct().ToList();
+            var found = EveryAttribute.Concat(Measurements.SelectMany(measurement => measurement.Traces.SelectMany(trace => trace.TraceAttributes))).Where(attribute => attribute.Tag == parts[0]).Distinct().ToList();
             if (found.Count == 0)
             {
                 throw new ArgumentException($"No attribute has the tag {parts[0]}.");
