@@ -101,11 +101,11 @@ namespace Example
         public IEnumerable<IDriverAttribute> EveryAttribute =>
             AllAttributes.Concat(AllCollections.GetGroupAttributes().Select(pair => pair.attribute));
 
-        /// <summary>The attributes with the tag; "Tag#i" names the i-th of them only.</summary>
+        /// <summary>The attributes (trace attributes included) with the tag; "Tag#i" names the i-th of them only.</summary>
         public List<IDriverAttribute> Find(string name)
         {
             string[] parts = name.Split('#');
-            var found = EveryAttribute.Where(attribute => attribute.Tag == parts[0]).Distinct().ToList();
+            var found = EveryAttribute.Concat(Measurements.SelectMany(measurement => measurement.Traces).SelectMany(trace => trace.TraceAttributes)).Where(attribute => attribute.Tag == parts[0]).Distinct().ToList();
             if (found.Count == 0)
             {
                 throw new ArgumentException($"No attribute has the tag {parts[0]}.");
