@@ -107,7 +107,7 @@ namespace Example
             AllAttributes.Concat(AllCollections.GetGroupAttributes().Select(pair => pair.attribute))
                 .Concat(Measurements.SelectMany(parts => parts.Traces.SelectMany(trace => trace.TraceAttributes)));
 
-        /// <summary>The attributes with the tag; "Tag#i" names the i-th of them only.</summary>
+        /// <summary>The attributes (trace attributes included) with the tag; "Tag#i" names the i-th of them only.</summary>
         public List<IDriverAttribute> Find(string name)
         {
             string[] parts = name.Split('#');
