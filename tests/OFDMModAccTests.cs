@@ -1,4 +1,6 @@
 using System.Linq;
+using NationalInstruments;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using Xunit;
 
 namespace Tests
@@ -6,6 +8,46 @@ namespace Tests
     public class OFDMModAccTests
     {
         private const string Signal = "WLANSignal::0";
+
+        private static readonly string Measured = TestRun.File(
+            "OFDMModAcc_Results_CompositeRMSEVMMean = -35.5",
+            "OFDMModAcc_Results_PPDUInfo_PPDUType = 4",
+            "OFDMModAcc_Results_PPDUInfo_NumberofUsers = 2",
+            "OFDMModAcc_Results_UserStreamRMSEVMMean#1 = -31",
+            "OFDMModAcc_Trace_ChainRmsEvmPerSymbolMeanTrace = 1.5, 2.5",
+            "OFDMModAcc_Trace_ConstellationTrace = 1, -1, -1, 1; 0.5, 0.5",
+            "OFDMModAcc_Trace_UserStreamRmsEvmPerSymbolMeanTrace#1 = 4, 5");
+
+        [Fact]
+        public void MeasurePrintsTheResultsOfTheStandardAndMeasuredPPDUTypeInTheFormattersGroups()
+        {
+            string ax = new TestRun("Standard=6", "OFDMModAcc_MeasurementEnabled=True", "OFDMModAcc_EVMUnit=Percentage", "--measured", Measured).Output;
+            Assert.Contains("[EVM]\n  Composite RMS EVM Mean [OFDMModAcc_Results_CompositeRMSEVMMean] = -35.5 Percentage", ax.Replace("\r", ""));
+            Assert.Contains("PPDU Type [OFDMModAcc_Results_PPDUInfo_PPDUType] = MU", ax);
+            Assert.Contains("Number of HE-SIG-B Symbols [OFDMModAcc_Results_PPDUInfo_NumberofHESIGBSymbols]", ax);
+            Assert.Contains("RMS EVM Mean (User Index 1) [OFDMModAcc_Results_UserStreamRMSEVMMean] = -31 Percentage", ax);
+            Assert.DoesNotContain("[Power]", ax);
+
+            string acPower = new TestRun("Standard=5", "OFDMModAcc_Power_MeasurementEnabled=True", "--measured", Measured).Output;
+            Assert.Contains("Composite RMS EVM Mean [OFDMModAcc_Results_CompositeRMSEVMMean] = -35.5 Decibels", acPower);
+            Assert.Contains("VHT-SIG-A Average Power Mean", acPower);
+            Assert.DoesNotContain("HE-SIG-A Average Power Mean", acPower);
+            Assert.DoesNotContain("Number of HE-SIG-B Symbols", acPower);
+        }
+
+        [Fact]
+        public void TracesAreFetchedThroughTheDriverAndPerUserTracesFollowTheMeasuredNumberOfUsers()
+        {
+            var run = new TestRun("Standard=6", "--measured", Measured);
+            Assert.Contains("RMS EVM (% Per Symbol Mean) [OFDMModAcc_Trace_ChainRmsEvmPerSymbolMeanTrace]: 1.5 2.5", run.Output);
+            Assert.Contains("Constellation [OFDMModAcc_Trace_ConstellationTrace]: Data: (1, -1) (-1, 1); Pilot: (0.5, 0.5)", run.Output);
+
+            var userTraces = run.Host.Find("OFDMModAcc_Trace_UserStreamRmsEvmPerSymbolMeanTrace").Cast<ITraceAttribute>().ToList();
+            Assert.Equal(2, userTraces.Count);
+            Assert.NotEqual(0, userTraces[0].Fetch(run.Host.Driver, 1));
+            Assert.Equal(0, userTraces[1].Fetch(run.Host.Driver, 1));
+            Assert.Equal(new[] { 4f, 5f }, ((AnalogWaveform<float>)userTraces[1].Data).Samples);
+        }
 
         [Fact]
         public void SinglePointCalibrationCalibratesOnceThenTheNextConfigurationMeasuresAgain()
