@@ -22,49 +22,37 @@ namespace NationalInstruments
         public override string ToString() => $"({Real}, {Imaginary})";
     }
 
-    /// <summary>A waveform of real samples, spaced <see cref="SampleInterval"/> apart.</summary>
+    /// <summary>A waveform of real samples.</summary>
     public class AnalogWaveform<T>
     {
-        public AnalogWaveform(T[] samples, double sampleInterval = 1)
+        public AnalogWaveform(T[] samples)
         {
             Samples = samples;
-            SampleInterval = sampleInterval;
         }
 
         public T[] Samples { get; }
-
-        public double SampleInterval { get; }
     }
 
-    /// <summary>A waveform of complex samples, spaced <see cref="SampleInterval"/> apart.</summary>
+    /// <summary>A waveform of complex samples.</summary>
     public class ComplexWaveform<T>
     {
-        public ComplexWaveform(T[] samples, double sampleInterval = 1)
+        public ComplexWaveform(T[] samples)
         {
             Samples = samples;
-            SampleInterval = sampleInterval;
         }
 
         public T[] Samples { get; }
-
-        public double SampleInterval { get; }
     }
 
     /// <summary>Power values over frequency bins.</summary>
     public class Spectrum<T>
     {
-        public Spectrum(T[] data, double startFrequency = 0, double frequencyIncrement = 1)
+        public Spectrum(T[] data)
         {
             Data = data;
-            StartFrequency = startFrequency;
-            FrequencyIncrement = frequencyIncrement;
         }
 
         public T[] Data { get; }
-
-        public double StartFrequency { get; }
-
-        public double FrequencyIncrement { get; }
     }
 
     public static class EnumerableHelper

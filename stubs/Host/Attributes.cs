@@ -182,21 +182,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         protected Attribute(AttributeAccessBehavior access, UpdateBehavior updateBehavior, int identifier, ISelectorStringBuilder selectorStringBuilder,
             string label, string tag, string grouping, IStateChecker stateChecker, T defaultValue, IUnitsChecker unitsChecker = null)
         {
-            Access = access;
-            UpdateBehavior = updateBehavior;
             Identifier = identifier;
             SelectorStringBuilder = selectorStringBuilder;
             Label = label;
             Tag = tag;
-            Grouping = grouping;
             StateChecker = stateChecker;
             UnitsChecker = unitsChecker;
             _currentValue = defaultValue;
         }
-
-        public AttributeAccessBehavior Access { get; }
-
-        public UpdateBehavior UpdateBehavior { get; }
 
         public int Identifier { get; }
 
@@ -207,8 +200,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public string Label { get; }
 
         public string Tag { get; }
-
-        public string Grouping { get; }
 
         public IStateChecker StateChecker { get; }
 
@@ -470,10 +461,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             : base(access, label, tag, grouping, stateChecker, null, null)
         {
             _driverAction = driverAction;
-            ProgressMessage = progressMessage;
         }
-
-        public string ProgressMessage { get; }
 
         public override void Press(IDriverOperations driverOperations)
         {
@@ -506,19 +494,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         public RFmxEnumAttributeInfo(int identifier, string channel, string tag, IDictionary<long, string> enumValues)
         {
-            Identifier = identifier;
-            Channel = channel;
-            Tag = tag;
-            EnumValues = enumValues;
         }
-
-        public int Identifier { get; }
-
-        public string Channel { get; }
-
-        public string Tag { get; }
-
-        public IDictionary<long, string> EnumValues { get; }
     }
 
     public static class LimitedConfigurationChangeAttribute
