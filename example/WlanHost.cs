@@ -136,15 +136,15 @@ namespace Example
                 throw new ArgumentException($"{tag} can't be pressed now.");
             }
             button.Press(Driver);
-            if (!(button is DriverActionAttribute))
+            List<IDriverAttribute> changed = button is DriverActionAttribute ? new List<IDriverAttribute>() : EveryAttribute.Where(attribute => attribute.IsDirty).ToList();
+            if (changed.Count > 0)
             {
-                List<IDriverAttribute> changed = EveryAttribute.Where(attribute => attribute.IsDirty).ToList();
-                if (changed.Count > 0)
-                {
-                    ConfigureChanges(changed);
-                }
+                ConfigureChanges(changed);
             }
-            CheckAllStates();
+            else
+            {
+                CheckAllStates();
+            }
         }
 
         private void ConfigureChanges(IList<IDriverAttribute> changed)

@@ -193,6 +193,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             if (status == 0)
             {
                 CurrentValue = data;
+                MarkClean();
             }
             return status;
         }
