@@ -23,9 +23,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.DSSSModAcc.Internal
             AutoAttributeBasedVisibilityStateChecker pulseShapingFilterStateChecker = new AutoAttributeBasedVisibilityStateChecker(AttributeTag.DSSSModAcc_EqualizationEnabled.ToString());
 
             var attributes = new List<IDriverAttribute>();
-            // The measurement-enabled entry uses the same numeric ID, 10498097, as All Traces
-            // Enabled below. Anything that looks settings up by ID alone cannot tell these two
-            // apart.
+            // The measurement-enabled entry is written under its own ID,
+            // Measurement.MeasurementEnabledAttributeIdentifier; 10498097 is the ID of All Traces
+            // Enabled below, handed on beside it as the other measurements do.
             attributes.Add(AttributeFactory.CreateMeasurementEnabledAttribute(
                 AttributeAccess.ReadWrite,
                 UpdateBehavior.UserProperty,
