@@ -21,20 +21,20 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // This applies to the Data and PPDU powers. It depends only on the measurement-enabled
             // state and on OFDMModAcc_Power_MeasurementEnabled being true. It has no standard
             // list, so these powers are not limited to any standard, unlike the per-field powers.
-            VisibilityStateChecker offlistRamp = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker powerMeasurementEnabledStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                  new AutoAttributeBasedVisibilityStateChecker(AttributeTag.OFDMModAcc_Power_MeasurementEnabled.ToString(), true)});
 
             // This covers 802.11ax and 802.11be. The RL-SIG and PE powers use it, so those results
             // appear for both standards.
-            VisibilityStateChecker powerOnRampInTransitStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker power80211axAndbeStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                        new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211ax, StandardEnum.WLAN80211be })});
             // This covers 802.11be only. It is shared by the U-SIG, EHT-SIG, EHT-STF and EHT-LTF
             // average and peak powers, eight results in all.
-            VisibilityStateChecker powerTonalRampInEHTStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker power80211beStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                        new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211be })});
             // This covers 802.11ac only. It is shared by the VHT-SIG-A, VHT-SIG-B, VHT-STF and
             // VHT-LTF powers, eight results in all.
-            VisibilityStateChecker powerTonalRampInVHTStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker power80211acStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                        new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211ac })});
             // This applies to the L-STF, L-LTF and L-SIG powers. It lists seven standards:
             // 802.11ag, j, p, n, ac, ax and be. It also adds a Greenfield condition read from the
@@ -63,12 +63,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // This covers 802.11ax only. It is used by the HE-SIG-A, HE-STF and HE-LTF powers.
             // HE-SIG-B builds its own checker because it adds an MU PPDU-type condition on top of
             // this standard.
-            VisibilityStateChecker isPreHE_GFIncludedChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker power80211axStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                  new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211ax})});
             // This covers 802.11n only. It is used by the HT-SIG, HT-DLTF and HT-ELTF powers.
             // HT-STF and HT-GF-STF build their own checkers because they also depend on the
             // Greenfield PPDU type.
-            VisibilityStateChecker isHT_ELTFUsedChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker power80211nStateChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                     new OFDMModAccPowerMeasurementAndStandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211n})});
             // This pairs the measurement-enabled state with OFDMAttributesVisibilityStateChecker,
             // which takes no arguments. It is used by PPDU Type, Number of Users, L-SIG Parity
@@ -84,13 +84,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                                                                                                               new StandardBasedVisibilityStateChecker(new List<StandardEnum> {  StandardEnum.WLAN80211ax})});
             // This covers 802.11ax and 802.11be. It is used by Frequency Error CCDF 10%, Packet
             // Extension Duration and LTF Size.
-            VisibilityStateChecker isVisible80211beAndlaterChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker isVisible80211axAndbeChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                       new StandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211ax, 
                                                                                                                                                                                                        StandardEnum.WLAN80211be})});
             // This covers 802.11n, ac, ax and be. It is used only nested inside the FEC Coding
             // Type checker, which adds an MU condition. The measurement-enabled state comes from
             // this inner checker.
-            VisibilityStateChecker isVisibleChecker80211heAndLater = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker isVisible80211nAndLaterChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                       new StandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211n,
                                                                                                                                                                                                        StandardEnum.WLAN80211ac,
                                                                                                                                                                                                        StandardEnum.WLAN80211ax,
@@ -103,19 +103,19 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             // This covers 802.11n, ac and ax, but not be. It is used by SIG RMS EVM Mean. SIG CRC
             // Status and Number of Space Time Streams build their own checkers with the same three
             // standards.
-            VisibilityStateChecker isVisibleChecker80211axAndLater = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker isVisible80211nToaxChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                        new StandardBasedVisibilityStateChecker(new List<StandardEnum> {  StandardEnum.WLAN80211n,
                                                                                                                                                                                                          StandardEnum.WLAN80211ac,
                                                                                                                                                                                                          StandardEnum.WLAN80211ax})});
             // This covers 802.11be only. It is shared by the U-SIG and EHT-SIG CRC statuses and by
             // the U-SIG and EHT-SIG RMS EVM results.
-            VisibilityStateChecker isVisibleChecker80211beAndLater = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker isVisible80211beChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                        new StandardBasedVisibilityStateChecker(new List<StandardEnum> {StandardEnum.WLAN80211be })});
            
             // This combines 802.11ax with a Triggerbased PPDU-type condition passed as
             // Visibility.Disabled. It is used by the Unused Tone Error margin and its RU index.
             // Those two also share the same selectors, so the index stays paired with its margin.
-            VisibilityStateChecker isVisible80211axNotTriggerBasedChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
+            VisibilityStateChecker isVisible80211axTriggerBasedChecker = new VisibilityStateChecker(new IStateChecker[] { measurementEnabledStateChecker,
                                                                                                                                      new StandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211ax}),
                                                                                                                                      new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAcc_Results_PPDUInfo_PPDUType.ToString(), new List<PPDUTypeEnum>{PPDUTypeEnum.Triggerbased}, Visibility.Disabled)});
 
@@ -295,7 +295,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "RL-SIG Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_RLSIGAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerOnRampInTransitStateChecker,
+                    power80211axAndbeStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -311,7 +311,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "RL-SIG Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_RLSIGPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerOnRampInTransitStateChecker,
+                    power80211axAndbeStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -328,7 +328,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HT-SIG Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_HTSIGAveragePowerMean.ToString(),
                     _measurementFolder,
-                    isHT_ELTFUsedChecker,
+                    power80211nStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -344,7 +344,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HT-SIG Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_HTSIGPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    isHT_ELTFUsedChecker,
+                    power80211nStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -360,7 +360,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-SIG-A Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_VHTSIGAAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -377,7 +377,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-SIG-A Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_VHTSIGAPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -393,7 +393,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HE-SIG-A Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_HESIGAAveragePowerMean.ToString(),
                     _measurementFolder,
-                    isPreHE_GFIncludedChecker,
+                    power80211axStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -410,7 +410,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HE-SIG-A Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_HESIGAPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    isPreHE_GFIncludedChecker,
+                    power80211axStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -426,7 +426,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-SIG-B Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_VHTSIGBAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -443,7 +443,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-SIG-B Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_VHTSIGBPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -569,7 +569,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-STF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_VHTSTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -586,7 +586,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-STF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_VHTSTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -602,7 +602,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HE-STF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_HESTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    isPreHE_GFIncludedChecker,
+                    power80211axStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -619,7 +619,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HE-STF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_HESTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    isPreHE_GFIncludedChecker,
+                    power80211axStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -635,7 +635,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HT-DLTF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_HTDLTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    isHT_ELTFUsedChecker,
+                    power80211nStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -652,7 +652,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HT-DLTF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_HTDLTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    isHT_ELTFUsedChecker,
+                    power80211nStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -668,7 +668,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HT-ELTF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_HTELTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    isHT_ELTFUsedChecker,
+                    power80211nStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -685,7 +685,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HT-ELTF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_HTELTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    isHT_ELTFUsedChecker,
+                    power80211nStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -702,7 +702,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-LTF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_VHTLTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -719,7 +719,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "VHT-LTF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_VHTLTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInVHTStateChecker,
+                    power80211acStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -735,7 +735,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HE-LTF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_HELTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    isPreHE_GFIncludedChecker,
+                    power80211axStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -752,7 +752,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "HE-LTF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_HELTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    isPreHE_GFIncludedChecker,
+                    power80211axStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -769,7 +769,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "U-SIG Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_USIGAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -786,7 +786,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "U-SIG Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_USIGPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -803,7 +803,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-SIG Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_EHTSIGAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -820,7 +820,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-SIG Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_EHTSIGPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -837,7 +837,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-STF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_EHTSTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -854,7 +854,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-STF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_EHTSTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -870,7 +870,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-LTF Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_EHTLTFAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -887,7 +887,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-LTF Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_EHTLTFPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerTonalRampInEHTStateChecker,
+                    power80211beStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -903,7 +903,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "Data Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_DataAveragePowerMean.ToString(),
                     _measurementFolder,
-                    offlistRamp,
+                    powerMeasurementEnabledStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -919,7 +919,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "Data Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_DataPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    offlistRamp,
+                    powerMeasurementEnabledStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -935,7 +935,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "PE Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_PEAveragePowerMean.ToString(),
                     _measurementFolder,
-                    powerOnRampInTransitStateChecker,
+                    power80211axAndbeStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -951,7 +951,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "PE Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_PEPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    powerOnRampInTransitStateChecker,
+                    power80211axAndbeStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -967,7 +967,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "PPDU Average Power Mean",
                     AttributeTag.OFDMModAcc_Results_Power_PPDUAveragePowerMean.ToString(),
                     _measurementFolder,
-                    offlistRamp,
+                    powerMeasurementEnabledStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -983,7 +983,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "PPDU Peak Power Maximum",
                     AttributeTag.OFDMModAcc_Results_Power_PPDUPeakPowerMaximum.ToString(),
                     _measurementFolder,
-                    offlistRamp,
+                    powerMeasurementEnabledStateChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Decibels),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -1038,7 +1038,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "Unused Tone Error Margin",
                     AttributeTag.OFDMModAcc_Results_UnusedToneError_Margin.ToString(),
                     _measurementFolder,
-                    isVisible80211axNotTriggerBasedChecker,
+                    isVisible80211axTriggerBasedChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.DecibelRelativeToACarrier),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -1054,7 +1054,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "Unused Tone Error Margin RU index",
                     AttributeTag.OFDMModAcc_Results_UnusedToneError_MarginRUindex.ToString(),
                     _measurementFolder,
-                    isVisible80211axNotTriggerBasedChecker,
+                    isVisible80211axTriggerBasedChecker,
                     0,
                        new DefaultMetricUnitsChecker(Units.None),
                        new DefaultIntegerRangeChecker(int.MinValue, int.MaxValue),
@@ -1135,7 +1135,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "Frequency Error CCDF 10%",
                     AttributeTag.OFDMModAcc_Results_FrequencyErrorCCDF10.ToString(),
                     _measurementFolder,
-                    isVisible80211beAndlaterChecker,
+                    isVisible80211axAndbeChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Hertz),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -1394,7 +1394,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "FEC Coding Type",
                     AttributeTag.OFDMModAcc_Results_PPDUInfo_FECCodingTypeAtFirstUser.ToString(),
                     _measurementFolder,
-                    new VisibilityStateChecker (new IStateChecker [] { isVisibleChecker80211heAndLater,
+                    new VisibilityStateChecker (new IStateChecker [] { isVisible80211nAndLaterChecker,
                                                         new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAcc_Results_PPDUInfo_PPDUType.ToString(), new List<PPDUTypeEnum>{PPDUTypeEnum.MU}, Visibility.Enabled)}),
                     new Dictionary<long, string>
                     {
@@ -1533,7 +1533,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "Packet Extension Duration",
                     AttributeTag.OFDMModAcc_Results_PPDUInfo_PEDuration.ToString(),
                     _measurementFolder,
-                    isVisible80211beAndlaterChecker,
+                    isVisible80211axAndbeChecker,
                     Double.NaN,
                        new DefaultMetricUnitsChecker(Units.Seconds),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -1549,7 +1549,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "U-SIG CRC Status",
                     AttributeTag.OFDMModAcc_Results_PPDUInfo_U_SIG_CRCStatus.ToString(),
                     _measurementFolder,
-                    isVisibleChecker80211beAndLater,
+                    isVisible80211beChecker,
                     new Dictionary<long, string>
                     {
                                 {-1, "Not Applicable" },
@@ -1569,7 +1569,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-SIG CRC Status",
                     AttributeTag.OFDMModAcc_Results_PPDUInfo_EHT_SIG_CRCStatus.ToString(),
                     _measurementFolder,
-                    isVisibleChecker80211beAndLater,
+                    isVisible80211beChecker,
                     new Dictionary<long, string>
                     {
                                 {-1, "Not Applicable" },
@@ -1628,7 +1628,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "LTF Size",
                     AttributeTag.OFDMModAcc_Results_PPDUInfo_HELTFSize.ToString(),
                     _measurementFolder,
-                    isVisible80211beAndlaterChecker,
+                    isVisible80211axAndbeChecker,
                     new Dictionary<long, string>
                     {
                                 {-1, "Not Applicable" },
@@ -1723,7 +1723,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "SIG RMS EVM Mean",
                     AttributeTag.OFDMModAcc_Results_SigRmsEvmMean.ToString(),
                     _measurementFolder,
-                    isVisibleChecker80211axAndLater,
+                    isVisible80211nToaxChecker,
                     Double.NaN,
                        new EVMUnitsChecker(AttributeTag.OFDMModAcc_EVMUnit.ToString()),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -1757,7 +1757,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "U-SIG RMS EVM Mean",
                     AttributeTag.OFDMModAcc_Results_USigRmsEvmMean.ToString(),
                     _measurementFolder,
-                    isVisibleChecker80211beAndLater,
+                    isVisible80211beChecker,
                     Double.NaN,
                        new EVMUnitsChecker(AttributeTag.OFDMModAcc_EVMUnit.ToString()),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -1774,7 +1774,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                     "EHT-SIG RMS EVM Mean",
                     AttributeTag.OFDMModAcc_Results_EhtSigRmsEvmMean.ToString(),
                     _measurementFolder,
-                    isVisibleChecker80211beAndLater,
+                    isVisible80211beChecker,
                     Double.NaN,
                        new EVMUnitsChecker(AttributeTag.OFDMModAcc_EVMUnit.ToString()),
                        new DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
