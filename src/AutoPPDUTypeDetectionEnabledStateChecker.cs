@@ -12,15 +12,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
   {
     private static readonly string _autoPPDUTypeDetectionEnabledAttributeTag = AttributeTag.OFDM_Advanced_AutoPPDUTypeDetectionEnabled.ToString();
     private IBooleanAttribute _autoPPDUTypeDetectionEnabledAttribute;
-    private static readonly string _pPDUTypeAttributeTag = AttributeTag.OFDM_Advanced_PPDUType.ToString();
+    private static readonly string _ppduTypeAttributeTag = AttributeTag.OFDM_Advanced_PPDUType.ToString();
 
     #region BaseEnabledStateChecker
 
     public AutoPPDUTypeDetectionEnabledStateChecker(List<StandardEnum> standardsDeterminingVisibility, List<PPDUTypeEnum> ppduTypesDeterminingVisibility)
     {
       _standardBasedVisibilityStateChecker = new StandardBasedVisibilityStateChecker(standardsDeterminingVisibility);
-      // The PPDU type checker reports Hidden when the PPDU type is not in the given list.
-      _ppduTypeBasedVisibilityStateChecker = new PPDUTypeBasedVisibilityStateChecker(_pPDUTypeAttributeTag, ppduTypesDeterminingVisibility, Visibility.Hidden);
+      // The PPDU type checker reports Hidden when the PPDU type is in the given list.
+      _ppduTypeBasedVisibilityStateChecker = new PPDUTypeBasedVisibilityStateChecker(_ppduTypeAttributeTag, ppduTypesDeterminingVisibility, Visibility.Hidden);
 
     }
 
@@ -50,10 +50,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
       _autoPPDUTypeDetectionEnabledAttribute = _autoPPDUTypeDetectionEnabledAttribute ?? (IBooleanAttribute)AttributeUtility.GetAttributeFromTag(attributes, _autoPPDUTypeDetectionEnabledAttributeTag);
       // The detection flag is listed first so a change to it triggers a recheck, alongside the
       // attributes both inner checkers depend on.
-      List<IDriverAttribute> ret = new System.Collections.Generic.List<IDriverAttribute> { (IDriverAttribute)_autoPPDUTypeDetectionEnabledAttribute };
-      ret.AddRange(this._standardBasedVisibilityStateChecker.GetAttributesCausingVisibilityChange(attributes));
-      ret.AddRange(this._ppduTypeBasedVisibilityStateChecker.GetAttributesCausingVisibilityChange(attributes));
-      return ret;
+      List<IDriverAttribute> attributesCausingVisibilityChange = new System.Collections.Generic.List<IDriverAttribute> { (IDriverAttribute)_autoPPDUTypeDetectionEnabledAttribute };
+      attributesCausingVisibilityChange.AddRange(this._standardBasedVisibilityStateChecker.GetAttributesCausingVisibilityChange(attributes));
+      attributesCausingVisibilityChange.AddRange(this._ppduTypeBasedVisibilityStateChecker.GetAttributesCausingVisibilityChange(attributes));
+      return attributesCausingVisibilityChange;
     }
 
     #endregion

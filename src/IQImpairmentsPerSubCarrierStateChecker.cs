@@ -10,8 +10,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
   /// </summary>
   public class IQImpairmentsPerSubCarrierStateChecker : BaseEnabledStateChecker
   {
-    private BooleanEnumAttribute _iQImpairmentsPerSubcarrierEnabledAttribute;
-    private readonly string _iQImpairmentsPerSubcarrierEnabledAttributeTag = AttributeTag.OFDMModAcc_IQImpairments_IQImpairmentsPerSubcarrierEnabled.ToString();
+    private BooleanEnumAttribute _iqImpairmentsPerSubcarrierEnabledAttribute;
+    private readonly string _iqImpairmentsPerSubcarrierEnabledAttributeTag = AttributeTag.OFDMModAcc_IQImpairments_IQImpairmentsPerSubcarrierEnabled.ToString();
 
     #region BaseEnabledStateChecker
 
@@ -22,18 +22,18 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
       {
         // Looked up lazily and cached on first visible check; skipped entirely when the base check
         // already hides the setting.
-        _iQImpairmentsPerSubcarrierEnabledAttribute = _iQImpairmentsPerSubcarrierEnabledAttribute ?? (BooleanEnumAttribute)AttributeUtility.GetAttributeFromTag(attributes, _iQImpairmentsPerSubcarrierEnabledAttributeTag);
+        _iqImpairmentsPerSubcarrierEnabledAttribute = _iqImpairmentsPerSubcarrierEnabledAttribute ?? (BooleanEnumAttribute)AttributeUtility.GetAttributeFromTag(attributes, _iqImpairmentsPerSubcarrierEnabledAttributeTag);
         // Only visibility is narrowed; the enabled state from the base check is kept.
-        visible = ((Attribute<bool>)_iQImpairmentsPerSubcarrierEnabledAttribute).CurrentValue;
+        visible = _iqImpairmentsPerSubcarrierEnabledAttribute.CurrentValue;
       }
     }
 
     public override IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
     {
-      _iQImpairmentsPerSubcarrierEnabledAttribute = _iQImpairmentsPerSubcarrierEnabledAttribute ?? (BooleanEnumAttribute)AttributeUtility.GetAttributeFromTag(attributes, _iQImpairmentsPerSubcarrierEnabledAttributeTag);
+      _iqImpairmentsPerSubcarrierEnabledAttribute = _iqImpairmentsPerSubcarrierEnabledAttribute ?? (BooleanEnumAttribute)AttributeUtility.GetAttributeFromTag(attributes, _iqImpairmentsPerSubcarrierEnabledAttributeTag);
       // Only the per-subcarrier flag is reported, so changes to it cause the visibility to be
       // rechecked.
-      return new List<IDriverAttribute> { (IDriverAttribute)_iQImpairmentsPerSubcarrierEnabledAttribute };
+      return new List<IDriverAttribute> { _iqImpairmentsPerSubcarrierEnabledAttribute };
     }
 
     #endregion

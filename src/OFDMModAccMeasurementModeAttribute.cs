@@ -24,7 +24,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 
         private static readonly Dictionary<long, string> BaseSupportedEnumValuePairs = new Dictionary<long, string>
         {
-            { 0L, "Measure" },
+            { Measure, "Measure" },
             { 1L, "Calibrate Noise Floor" },
             { 2L, "Calibrate Noise Floor if Needed" }
         };

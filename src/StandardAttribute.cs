@@ -32,8 +32,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             { 7L, "802.11be" }
         };
 
-        static readonly string _oFDMModAccMeasurementEnabledTag = AttributeTag.OFDMModAcc_MeasurementEnabled.ToString();
-        static readonly string _dSSSModAccMeasurementEnabledTag = AttributeTag.DSSSModAcc_MeasurementEnabled.ToString();
+        static readonly string _ofdmModAccMeasurementEnabledTag = AttributeTag.OFDMModAcc_MeasurementEnabled.ToString();
+        static readonly string _dsssModAccMeasurementEnabledTag = AttributeTag.DSSSModAcc_MeasurementEnabled.ToString();
         static readonly string _powerRampMeasurementEnabledTag = AttributeTag.PowerRamp_MeasurementEnabled.ToString();
 
         private IDriverAttribute _ofdmModAccMeasurementEnabledAttribute;
@@ -117,8 +117,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // Lookups happen once; later calls reuse the cached attributes, which assumes the
             // attribute collection does not change between calls.
-            _ofdmModAccMeasurementEnabledAttribute = _ofdmModAccMeasurementEnabledAttribute ?? AttributeUtility.GetAttributeFromTag(attributes, _oFDMModAccMeasurementEnabledTag);
-            _dsssModAccMeasurementEnabledAttribute = _dsssModAccMeasurementEnabledAttribute ?? AttributeUtility.GetAttributeFromTag(attributes, _dSSSModAccMeasurementEnabledTag);
+            _ofdmModAccMeasurementEnabledAttribute = _ofdmModAccMeasurementEnabledAttribute ?? AttributeUtility.GetAttributeFromTag(attributes, _ofdmModAccMeasurementEnabledTag);
+            _dsssModAccMeasurementEnabledAttribute = _dsssModAccMeasurementEnabledAttribute ?? AttributeUtility.GetAttributeFromTag(attributes, _dsssModAccMeasurementEnabledTag);
             _powerRampMeasurementEnabledAttribute = _powerRampMeasurementEnabledAttribute ?? AttributeUtility.GetAttributeFromTag(attributes, _powerRampMeasurementEnabledTag);
             _allMeasurementEnabledAttributes = _allMeasurementEnabledAttributes ?? CollectAllMeasurementEnabledAttributes(attributes);
             // Built after the three fields above, because the tuples capture their values at this
