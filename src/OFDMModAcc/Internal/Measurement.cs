@@ -7,7 +7,7 @@ using System.Linq;
 namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 {
     /// <summary>
-    /// Utility class for the WLAN OFDMModAcc measurement.
+    /// OFDM modulation accuracy measurement for the WLAN panel.
     /// </summary>
     internal sealed class Measurement : BaseMeasurement
     {
@@ -47,7 +47,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         #region Attribute collections
 
         // Results collection with result based temporary count attributes.
-        private IEnumerable<IRepeatedAttributesCollection> _resultBasedCheckStateCollectionIndexAttributes;
+        private IEnumerable<IRepeatedAttributesCollection> _resultBasedCheckStateCollections;
 
         /// <summary>
         /// Attributes which are required for data capture.
@@ -164,7 +164,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
             // Keeps the result collections whose sizes depend on measured results, indexed by
             // user, so their counts can be queried after each run.
-            _resultBasedCheckStateCollectionIndexAttributes = _resultBasedCheckStateCollectionIndexTags.Select(Tag => resultsCollections.GetRepeatedAttributesCollectionFromIndexTag(Tag)).ToArray();
+            _resultBasedCheckStateCollections = _resultBasedCheckStateCollectionIndexTags.Select(indexTag => resultsCollections.GetRepeatedAttributesCollectionFromIndexTag(indexTag)).ToArray();
 
             return resultsCollections;
         }
@@ -196,7 +196,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
             // Result-based collections need their temporary count attributes queried before any
             // state check, so the collection sizes reflect the latest run.
-            foreach (var attributeCollection in _resultBasedCheckStateCollectionIndexAttributes)
+            foreach (var attributeCollection in _resultBasedCheckStateCollections)
             {
                 attributeCollection.QueryCountAttributes(driverOperations, collectionManager);
             }
@@ -208,7 +208,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
             // Collections are checked after the individual results, once their counts have been
             // queried above.
-            foreach (var attributeCollection in _resultBasedCheckStateCollectionIndexAttributes)
+            foreach (var attributeCollection in _resultBasedCheckStateCollections)
             {
                 attributeCollection.CheckState(modeAttributes, collectionManager, deviceCapabilities);
             }

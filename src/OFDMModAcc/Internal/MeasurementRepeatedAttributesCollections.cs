@@ -13,15 +13,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         {
             var repeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
-            // This alias refers to the same list that is returned.
-            var repeatedAttributesCollection = repeatedAttributesCollections;
-
             // The gate count is the owning attribute of the repeated collection: it is limited to
             // 0..100, defaults to 0, so no gate exists until a count is set.
-            var GateCount = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadWriteOnReset, UpdateBehavior.ChangeAffectsCapabilityTable | UpdateBehavior.Commit, 10502168, new Dictionary<string, int> { { "WLANSignal", 0 } }, true, false, "Number of Custom Gates", AttributeTag.OFDMModAcc_Power_NumberofCustomGates.ToString(), GateMeasurementFolder, new DefaultStateChecker(), 0, new DefaultMetricUnitsChecker(Units.Unitless), new Range(0, 100), true);
+            var numberOfCustomGates = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadWriteOnReset, UpdateBehavior.ChangeAffectsCapabilityTable | UpdateBehavior.Commit, 10502168, new Dictionary<string, int> { { "WLANSignal", 0 } }, true, false, "Number of Custom Gates", AttributeTag.OFDMModAcc_Power_NumberofCustomGates.ToString(), GateMeasurementFolder, new DefaultStateChecker(), 0, new DefaultMetricUnitsChecker(Units.Unitless), new Range(0, 100), true);
             // The gate index attribute is monitor-mode read-only and capability-invariant,
             // exposing only the single value 0; new gates come from CreateGateInstance.
-            repeatedAttributesCollection.Add(InstrumentFramework.RFSigAn.RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(GateCount, AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.CapabilityInvariant, 0, new Dictionary<string, int> { { "WLANSignal", 0 } }, false, false, "Gate Index", AttributeTag.OFDMModAcc_Power_GateIndex.ToString(), GateMeasurementFolder, new DefaultStateChecker(), new Dictionary<long, string>{{0, "0"}}, 0, true, false), CreateGateInstance));
+            repeatedAttributesCollections.Add(InstrumentFramework.RFSigAn.RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfCustomGates, AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.CapabilityInvariant, 0, new Dictionary<string, int> { { "WLANSignal", 0 } }, false, false, "Gate Index", AttributeTag.OFDMModAcc_Power_GateIndex.ToString(), GateMeasurementFolder, new DefaultStateChecker(), new Dictionary<long, string>{{0, "0"}}, 0, true, false), CreateGateInstance));
 
             return repeatedAttributesCollections;
         }

@@ -74,7 +74,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
             AttributeTag.OFDMModAcc_UnusedToneErrorMaskReference.ToString(),
         };
 
-        private static readonly AttributeTag[] _tier2ChannelEstimationFilterTags = new AttributeTag[]
+        private static readonly AttributeTag[] _tier2ChannelEstimationTags = new AttributeTag[]
         {
             AttributeTag.OFDMModAcc_ChannelEstimation_Type,
             AttributeTag.OFDMModAcc_ChannelEstimation_InterpolationType,
@@ -191,7 +191,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         private static readonly Dictionary<string, IList<string>> _tier2GroupAttributesDictionaryBeforeMultiPointNoiseCalibration = new Dictionary<string, IList<string>>
         {
             {"Averaging", _tier2AveragingTags.Select(x => x.ToString()).ToList()},
-            {"Channel Estimation", _tier2ChannelEstimationFilterTags.Select(x => x.ToString()).ToList()},
+            {"Channel Estimation", _tier2ChannelEstimationTags.Select(x => x.ToString()).ToList()},
             {NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings.AutoLevelForEvm, _tier2AutoLevelForEvmTags.Select(x => x.ToString()).ToList()},
             {"IQ Impairments", _tier2IQImpairmentsConfigTags.Select(x => x.ToString()).ToList()},
             {"Noise Compensation", _tier2NoiseCompensationConfigTags.Select(x => x.ToString()).ToList()},
@@ -273,7 +273,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
             // The list control is built only from the array attribute tags, and each tag becomes
             // one column.
-            IList<ListModeControlColumnParameters> columns = ListModeControlColumnParametersFactory.CreateListModeControlColumnParameters(_tier2MultiPointNoiseCalibrationArrayAttributeTags.Select(x => x.ToString()), attributeDictionary);
+            IList<ListModeControlColumnParameters> columns = ListModeControlColumnParametersFactory.CreateListModeControlColumnParameters(_tier2MultiPointNoiseCalibrationArrayAttributeTags, attributeDictionary);
             tierTwoAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateListModeControlViewModelAttributes(columns));
 
             tierTwoAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(_tier2MultiPointNoiseCalibrationTagsAfterArrayAttributes.Select(x => x.ToString()), attributeDictionary));
@@ -293,7 +293,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         }
 
         /// <summary>
-        /// Binds VM properties to driver attributes to create custom visual behavior in the Load Ref Waveform visual strategy.
+        /// Gives the Load Reference Waveform button's visual strategy the attribute dictionary and settings panel builder.
         /// </summary>
         private void InitializeReferenceWaveformCustomVisualStrategy(ISettingsPanelBuilder settingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary)
         {
