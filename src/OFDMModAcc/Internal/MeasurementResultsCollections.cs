@@ -32,15 +32,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// </returns>
         public static IEnumerable<IRepeatedAttributesCollection> CreateResultsCollections()
         {
-            // This one checker is shared by both count attributes. CreateGateResults and
-            // CreateUserResults each build their own checker from the same tag.
+            // This one checker is shared by both count attributes and the Gate Index attribute.
+            // CreateGateResults and CreateUserResults each build their own checker from the same tag.
             var measurementResultState = new MeasurementResultStateChecker(_measurementEnabledTag);
-            var _resultsCollections = new List<IRepeatedAttributesCollection>();
+            var resultsCollections = new List<IRepeatedAttributesCollection>();
 
             // The user count drives how many groups CreateUserResultsInstance builds, one per
             // index. Its range starts at 0, so an empty frame yields no user groups. The count is
             // read under the signal scope and the result scope.
-            _resultsCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+            resultsCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.ReadOnly,
                 (UpdateBehavior.StopFetchResult | UpdateBehavior.StopCommitCancelWrite),
@@ -82,7 +82,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
 
             // The gate count sets how many gate instances are built. Its range of 0 to 100 caps
             // CreateGateResultsInstance at indices 0 through 99, and a count of 0 builds none.
-            _resultsCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+            resultsCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.ReadOnly,
                 (UpdateBehavior.StopFetchResult | UpdateBehavior.StopCommitCancelWrite),
@@ -121,7 +121,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 false),
                 CreateGateResultsInstance));
 
-            return _resultsCollections;
+            return resultsCollections;
         }
 
         /// <summary>
@@ -140,10 +140,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         {
             // Gate groups have no nested collections, so the child list is created empty with
             // capacity 0.
-            List<IDriverAttribute> _attributes = CreateGateResults(index);
+            List<IDriverAttribute> attributes = CreateGateResults(index);
             var children = new List<IRepeatedAttributesCollection>(0);
 
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(_attributes, children);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, children);
         }
 
         /// <summary>
@@ -162,10 +162,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         {
             // User groups are leaves as well. Every per-user value lives in CreateUserResults,
             // keyed by the index passed in.
-            List<IDriverAttribute> _attributes = CreateUserResults(index);
+            List<IDriverAttribute> attributes = CreateUserResults(index);
             var children = new List<IRepeatedAttributesCollection>(0);
 
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(_attributes, children);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, children);
         }
 
         /// <summary>

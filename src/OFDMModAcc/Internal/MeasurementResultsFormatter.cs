@@ -75,7 +75,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         /// when NumberofUsers is larger than one. The CRC and parity status entries cover the
         /// signal fields of every PPDU format, so a given packet may not have all of them.
         /// </summary>
-        private static readonly AttributeTag[] _pPDUInfoAttributeTags = new[]
+        private static readonly AttributeTag[] _ppduInfoAttributeTags = new[]
         {
             AttributeTag.OFDMModAcc_Results_PPDUInfo_PPDUType,
             AttributeTag.OFDMModAcc_Results_PPDUInfo_NumberofUsers,
@@ -98,8 +98,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
         };
 
         /// <summary>
-        /// Average-mean and peak-maximum tags come in pairs for each packet field, with a blank
-        /// line between pairs; a new field should add both members of its pair so the group stays
+        /// Average-mean and peak-maximum tags come in pairs for each packet field; a new field should add both members of its pair so the group stays
         /// even. Entries run from the legacy fields through the HT, VHT, HE and EHT fields, then
         /// data, PE, and the whole PPDU last.
         /// </summary>
@@ -208,7 +207,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                 { Resources.Strings.SpectralFlatnessLabel, _spectralFlatnessAttributeTags.Select((AttributeTag attribute) => attribute.ToString()).ToArray()},
                 { Resources.Strings.UnusedToneErrorLabel, _unusedToneErrorAttributeTags.Select((AttributeTag attribute) => attribute.ToString()).ToArray()},
                 { Resources.Strings.ImpairmentsLabel, _impairmentsAttributeTags.Select((AttributeTag attribute) => attribute.ToString()).ToArray()},
-                { Resources.Strings.PPDUInfoLabel, _pPDUInfoAttributeTags.Select((AttributeTag attribute) => attribute.ToString()).ToArray()},
+                { Resources.Strings.PPDUInfoLabel, _ppduInfoAttributeTags.Select((AttributeTag attribute) => attribute.ToString()).ToArray()},
                 { Resources.Strings.PowerLabel, _powerAttributeTags.Select((AttributeTag attribute) => attribute.ToString()).ToArray()},
                 { Resources.Strings.PhaseRotationLabel, _phaseRotationAttributeTags.Select((AttributeTag attribute) => attribute.ToString()).ToArray()}
             };

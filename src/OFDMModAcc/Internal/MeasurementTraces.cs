@@ -29,9 +29,9 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
             // Shared by the IQ gain imbalance and quadrature error per-subcarrier traces below. It
             // pairs the usual measurement and trace enable check with
             // IQImpairmentsPerSubCarrierStateChecker, so those two traces also depend on the
-            // per-subcarrier IQ impairment state. Every other trace gets its own checker instance
-            // from MeasurementTraceStateChecker().
-            VisibilityStateChecker pointsPerSubcarrierStateChecker = new VisibilityStateChecker(new List<IStateChecker>() { MeasurementTraceStateChecker(), new IQImpairmentsPerSubCarrierStateChecker() });
+            // per-subcarrier IQ impairment state. Most other traces get their own checker instance
+            // from MeasurementTraceStateChecker() or a checker built on it.
+            VisibilityStateChecker iqImpairmentsPerSubcarrierStateChecker = new VisibilityStateChecker(new List<IStateChecker>() { MeasurementTraceStateChecker(), new IQImpairmentsPerSubCarrierStateChecker() });
 
             {
                 // The chain constellation uses the shared signal and result selector with no
@@ -300,7 +300,7 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
                     CreateAnalogWaveformAttribute(
                         Strings.IQGainImbalancePerSubcarrierMeanTraceLabel,
                         AttributeTag.OFDMModAcc_Trace_IQGainImbalancePerSubcarrierMeanTrace.ToString(),
-                        pointsPerSubcarrierStateChecker,
+                        iqImpairmentsPerSubcarrierStateChecker,
                         new AttributeFactory.FetchAnalogWaveformDelegate(StaticModeOperations.FetchOFDMModAccIQGainImbalancePerSubcarrierMeanTrace),
                         DbUnitsChecker()),
                     CreateAttributesDeterminingTraceAvailability(modeAttributes),
@@ -318,7 +318,7 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
                     CreateAnalogWaveformAttribute(
                         Strings.IQQuadratureErrorPerSubcarrierMeanTraceLabel,
                         AttributeTag.OFDMModAcc_Trace_IQQuadratureErrorPerSubcarrierMeanTrace.ToString(),
-                        pointsPerSubcarrierStateChecker,
+                        iqImpairmentsPerSubcarrierStateChecker,
                         new AttributeFactory.FetchAnalogWaveformDelegate(StaticModeOperations.FetchOFDMModAccIQQuadratureErrorPerSubcarrierMeanTrace),
                         PhaseUnitsChecker()),
                     CreateAttributesDeterminingTraceAvailability(modeAttributes),
@@ -336,7 +336,7 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
                     CreateAnalogWaveformArrayAttribute(
                         Strings.UnusedToneErrorMeanTraceLabel,
                         AttributeTag.OFDMModAcc_Trace_UnusedToneErrorMeanTrace.ToString(),
-                        MeasurementTraceforAxAndBeStateChecker(),
+                        MeasurementTraceStateCheckerForAxAndBe(),
                         new SingleElementSelectorStringsBuilder(_selectorString),
                         new AttributeFactory.FetchWaveformArrayDelegate(StaticModeOperations.FetchOFDMModAccUnusedToneErrorMeanTrace),
                         DbUnitsChecker(),
@@ -389,18 +389,16 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
         /// </summary>
         private static IEnumerable<IDriverAttribute> CreateAttributesDeterminingTraceAvailability(IEnumerable<IDriverAttribute> modeAttributes)
         {
-            List<IDriverAttribute> attributes = new List<IDriverAttribute>()
+            return new List<IDriverAttribute>()
             {
                 AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementEnabledTag),
                 AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementTraceEnabledTag),
             };
-
-            return attributes;
         }
 
         /// <summary>
-        /// Single-result float waveform attribute on the shared selector. It is read-only, ignores
-        /// updates once committed, and is read while running. The unitsChecker defaults to null
+        /// Single-result float waveform attribute on the shared selector. It is read-only and ignores
+        /// updates once committed. The unitsChecker defaults to null
         /// when omitted. Units.Second and NaN are passed unchanged to the factory for every trace
         /// built here, whatever the trace's own unit.
         /// </summary>
@@ -513,13 +511,12 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
            // Index attribute that drives how many per-user instances the repeated collection
            // holds. It reads the Number of Users result at signal 0 and result 0. Its default is 1
            // and its range is 1 to int.MaxValue, so the collection always holds at least one user
-           // instance. It only shows for multi-user packets of the listed standards. The numeric
-           // identifier is passed through unchanged.
+           // instance. It only shows for multi-user packets of the listed standards.
            IRFmxAttribute indexAttribute =
                 AttributeFactory.CreateIntegerCoercibleAttribute(
                     AttributeAccess.Read,
                     UpdateBehavior.IgnoreWhenCommitted,
-                    10502197,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_NumberofUsers,
                     new Dictionary<string, int>() { { SignalSpecifier, 0 },  { ResultSpecifier, 0 } },
                     true,
                     true,
@@ -537,7 +534,7 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
             // until the index attribute supplies more users. KeepExistingSchema keeps the existing
             // schema on update rather than ignoring the update once committed as the trace
             // attributes do.
-            IRepeatedAttributesCollection traceRepeatedAttributesCollection = RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+            return RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 indexAttribute,
                 AttributeFactory.CreateEnumAttribute(
                     AttributeAccess.ReadWrite,
@@ -555,8 +552,6 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
                     isReadWhileRunning: true,
                     isReadOnly: false),
                 createUserInstance);
-
-            return traceRepeatedAttributesCollection;
         }
 
         /// <summary>
@@ -568,9 +563,9 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
             // Builds this user's selector from the parent's index attribute plus the WLANUser
             // specifier and the given index. This is how each repeated instance addresses one
             // user's results instead of the shared signal and result selector.
-            IDictionary<string, int> userString = AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index);
+            IDictionary<string, int> userSelectorString = AttributeUtility.AppendSelectorString(parent.IndexAttribute, UserSpecifier, index);
             IDriverAttribute constellationAttribute = CreateDataAndPilotConstellationTraceAttribute(
-                userString,
+                userSelectorString,
                 Strings.UserConstellationTraceLabel,
                 AttributeTag.OFDMModAcc_Trace_UserConstellationTrace.ToString(),
                 UserFolder,
@@ -706,7 +701,7 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
         /// Enable checks plus a standard filter limited to 802.11ax and 802.11be. The unused tone
         /// error trace is the only trace that uses this.
         /// </summary>
-        private static IStateChecker MeasurementTraceforAxAndBeStateChecker()
+        private static IStateChecker MeasurementTraceStateCheckerForAxAndBe()
         {
             return new VisibilityStateChecker(new List<IStateChecker> { MeasurementTraceStateChecker(), new StandardBasedVisibilityStateChecker(new List<StandardEnum> { StandardEnum.WLAN80211ax, StandardEnum.WLAN80211be }) });
         }
@@ -723,8 +718,7 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
             List<IStateChecker> stateCheckerList = new List<IStateChecker>();
             stateCheckerList.Add(MeasurementTraceStateChecker());
             stateCheckerList.Add(new StandardBasedVisibilityStateChecker(new List<StandardEnum>() { StandardEnum.WLAN80211ac, StandardEnum.WLAN80211ax }));
-            var ofdmModaccPPDUType = AttributeTag.OFDMModAcc_Results_PPDUInfo_PPDUType ;
-            stateCheckerList.Add(new PPDUTypeBasedVisibilityStateChecker(ofdmModaccPPDUType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU }));
+            stateCheckerList.Add(new PPDUTypeBasedVisibilityStateChecker(AttributeTag.OFDMModAcc_Results_PPDUInfo_PPDUType.ToString(), new List<PPDUTypeEnum>() { PPDUTypeEnum.MU }));
             return new VisibilityStateChecker(stateCheckerList);
         }
 
