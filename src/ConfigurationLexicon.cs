@@ -101,13 +101,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 			get { return OFDMModAccGroupDelayMeanTraceKey; }
 		}
 
-		private const string OFDMModAccChannelFreqeuncyResponseMeanPhaseTraceKey = "OFDMModAccChannelFrequencyResponseMeanPhaseTrace";
+		private const string OFDMModAccChannelFrequencyResponseMeanPhaseTraceKey = "OFDMModAccChannelFrequencyResponseMeanPhaseTrace";
 		/// <summary>
 		/// An RFmxWLAN_OFDMModAccGetTraceData trace that includes the channel frequency response phase for every subcarrier averaged across valid results for a chain per packet,
 		/// </summary>
 		public static string OFDMModAccChannelFreqeuncyResponseMeanPhaseTrace
 		{
-			get { return OFDMModAccChannelFreqeuncyResponseMeanPhaseTraceKey; }
+			get { return OFDMModAccChannelFrequencyResponseMeanPhaseTraceKey; }
 		}
 
 		private const string OFDMModAccCommonPilotErrorMagnitudeTraceKey = "OFDMModAccCommonPilotErrorMagnitudeTrace";
@@ -184,7 +184,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 
 		private const string OFDMModAccUserStreamDataRmsEvmPerSymbolMeanTraceKey = "OFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace";
 		/// <summary>
-		/// An RFmxWLAN_OFDMModAccGetTraceData trace that includes the RMS EVM per OFDM symbol and averaged over non zero, data occupied subcarriers per chain per Packet.
+		/// An RFmxWLAN_OFDMModAccGetTraceData trace that includes the RMS EVM per OFDM symbol and averaged over non zero, data occupied subcarriers per user per stream per Packet.
 		/// </summary>
 		public static string OFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace
 		{
@@ -202,7 +202,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 
 		private const string OFDMModAccUserStreamRmsEvmPerSubcarrierMeanTraceKey = "OFDMModAccUserStreamRmsEvmPerSubcarrierMeanTrace";
 		/// <summary>
-		/// An RFmxWLAN_OFDMModAccGetTraceData trace that includes the RMS EVM per subcarrier and averaged across all symbols per chain per packet.
+		/// An RFmxWLAN_OFDMModAccGetTraceData trace that includes the RMS EVM per subcarrier and averaged across all symbols per user per stream per packet.
 		/// </summary>
 		public static string OFDMModAccUserStreamRmsEvmPerSubcarrierMeanTrace
 		{

@@ -41,7 +41,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
           // Dictionary.Add throws if two supported factories report the same MeasurementName.
           _measurementEnabledAttributeIdentifiersByName = new Dictionary<string, int>();
-          ((IEnumerable<Lazy<IMeasurementFactory, IMeasurementFactoryInformation>>)GetSupportedMeasurementFactories()).
+          GetSupportedMeasurementFactories().
             ForEach(factory => _measurementEnabledAttributeIdentifiersByName.Add(factory.Value.MeasurementName, factory.Value.MeasurementEnabledAttributeIdentifier));
         }
         return _measurementEnabledAttributeIdentifiersByName;
@@ -107,7 +107,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 
     public IEnumerable<IDriverAttribute> GetAttributesThatNeedToBeQueriedInErroredState(IDictionary<string, IDriverAttribute> modeAttributesByTag, IEnumerable<IDriverAttribute> attributes)
     {
-      return ModeAttributes.GetAttributesThatNeedTobeQueriedInErroredState(modeAttributesByTag, attributes);
+      return ModeAttributes.GetAttributesThatNeedToBeQueriedInErroredState(modeAttributesByTag, attributes);
     }
 
     public IEnumerable<string> GetDataCaptureConfigurationAttributesTag()
@@ -137,7 +137,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
     public IEnumerable<string> GetSupportedMeasurements()
     {
       List<string> measurements = new List<string>();
-      ((IEnumerable<Lazy<IMeasurementFactory, IMeasurementFactoryInformation>>)GetSupportedMeasurementFactories()).ForEach(factory => measurements.Add(factory.Value.MeasurementName));
+      GetSupportedMeasurementFactories().ForEach(factory => measurements.Add(factory.Value.MeasurementName));
       return measurements;
     }
 

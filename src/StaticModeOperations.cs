@@ -2,7 +2,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
 {
     using System;
     using System.Collections.Generic;
-    using _RFmxLteLib = NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal;
+    using NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal;
 
     /// <summary>
     /// Defines methods for executing mode methods that can be executed by a
@@ -23,14 +23,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         /// <returns>A Status code indicating success or failure.</returns>
         public static int FetchDSSSModAccConstellationTrace(NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IDriverOperations driverOperations, string[] selectorStrings, double timeout, out IEnumerable<NationalInstruments.InstrumentFramework.RFSigAn.GenericWaveform<ComplexSingle>> constellationArray)
         {
-            // Every method in this class has the same shape. It casts
-            // driverOperations.ModeOperations to the internal mode-operations interface and
-            // forwards the call, returning the status code unchanged. The cast is explicit, so a
+            // Every method in this class casts driverOperations.ModeOperations to the internal
+            // mode-operations interface and forwards the call; a fetch returns the status code
+            // unchanged. The cast is explicit, so a
             // ModeOperations object that does not implement that interface throws
             // InvalidCastException instead of returning a status code. A null driverOperations
             // throws NullReferenceException before any driver call. The whole selectorStrings
             // array is forwarded, so its length and contents are checked downstream, not here.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchDSSSModAccConstellationTrace(selectorStrings, timeout, out constellationArray);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchDSSSModAccConstellationTrace(selectorStrings, timeout, out constellationArray);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // string and timeout are forwarded untouched, so their rules are whatever the internal
             // implementation enforces. A nonzero status is returned, not thrown, so callers must
             // check it.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchDSSSModAccEVMPerChipMeanTrace(selectorString, timeout, ref evmPerChipTrace);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchDSSSModAccEVMPerChipMeanTrace(selectorString, timeout, ref evmPerChipTrace);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // down. The three are separate calls, so each one does its own driver fetch with its
             // own timeout. Callers that want all three must handle three independent status codes,
             // and any one of them can fail while the others succeed.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainDataRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainDataRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // any error. Callers must pick the method by name, not by type. The waveform is passed
             // by reference and may be replaced by the callee. The status code is passed straight
             // through from the internal interface.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainPilotRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainPilotRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // though both use the same AnalogWaveform<Single> type. Code that plots these traces
             // cannot tell the axis from the type alone and has to go by which method filled the
             // waveform.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainRmsEvmPerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainRmsEvmPerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // thing that tells them apart at a call site. A failure is reported through the
             // returned status, not an exception, unless the cast or the null dereference of
             // driverOperations throws first.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChainRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // The group-delay mean trace uses the same by-reference forwarding as the other
             // single-selector fetches. The waveform object the caller passes in may be reused or
             // replaced by the callee. The status is the only failure signal from the driver side.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccGroupDelayMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccGroupDelayMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // code exists. Entries after the first are silently ignored, so passing several result
             // names fetches only the first. pointWaveforms is an out parameter and is assigned by
             // the callee.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccSymbolEvmsPerSubcarrierTrace(selectorStrings[0], timeout, out pointWaveforms);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccSymbolEvmsPerSubcarrierTrace(selectorStrings[0], timeout, out pointWaveforms);
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // driver, and any extra selectors have no effect. The out enumerable is whatever the
             // internal implementation assigns. Whether it is materialised or lazily evaluated is
             // not decided in this class.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccSubcarrierEvmsPerSymbolTrace(selectorStrings[0], timeout, out pointWaveforms);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccSubcarrierEvmsPerSymbolTrace(selectorStrings[0], timeout, out pointWaveforms);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // the phase fetch below. The two are separate driver calls, so magnitude and phase
             // taken back to back are not guaranteed to come from the same acquisition unless the
             // caller controls when measurements are initiated.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChannelFrequencyResponseMeanMagnitudeTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChannelFrequencyResponseMeanMagnitudeTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // This is the phase counterpart of the magnitude fetch above, with the same signature,
             // so the method name alone decides which quantity comes back. It uses the same cast
             // and by-reference forwarding, and the status is returned unchanged.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChannelFrequencyResponseMeanPhaseTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccChannelFrequencyResponseMeanPhaseTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The common pilot error magnitude trace is forwarded by reference. It pairs with the
             // phase fetch below. Each call needs its own valid selector and its own timeout.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccCommonPilotErrorMagnitudeTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccCommonPilotErrorMagnitudeTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // This is the phase half of the common pilot error pair. It has the same forwarding
             // and by-reference semantics as the magnitude fetch.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccCommonPilotErrorPhaseTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccCommonPilotErrorPhaseTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // The I/Q gain imbalance per-subcarrier mean trace is forwarded by reference. Its
             // signature matches the quadrature-error fetch below, so a wrong choice still compiles
             // and returns the other impairment.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccIQGainImbalancePerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccIQGainImbalancePerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -320,7 +320,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The quadrature-error counterpart of the gain imbalance fetch is forwarded by
             // reference in the same way, and its status code is passed through.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccIQQuadratureErrorPerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccIQQuadratureErrorPerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The preamble frequency error trace is forwarded by reference. Unlike most
             // neighbouring traces it is not a mean trace, but it has the same signature shape.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccPreambleFrequencyErrorTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccPreambleFrequencyErrorTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // The whole selectorStrings array is forwarded, and the result comes back through an
             // out array. The callee owns both its allocation and its length, so callers should not
             // assume the returned length equals the number of selectors.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccSpectralFlatnessMeanTrace(selectorStrings, timeout, out analogWaveforms);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccSpectralFlatnessMeanTrace(selectorStrings, timeout, out analogWaveforms);
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The unused tone error mean trace follows the same array-in and out-array pattern as
             // the spectral flatness fetch. Each is a separate driver call.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUnusedToneErrorMeanTrace(selectorStrings, timeout, out analogWaveforms);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUnusedToneErrorMeanTrace(selectorStrings, timeout, out analogWaveforms);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
             // The OFDM constellation fetch forwards the whole array and receives an out
             // enumerable. Compare the DSSS constellation fetch at the top, which shares this
             // shape.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccConstellationTrace(selectorStrings, timeout, out ofdmModAccConstellationArray);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccConstellationTrace(selectorStrings, timeout, out ofdmModAccConstellationArray);
         }
 
         /// <summary>
@@ -413,7 +413,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The user (data) constellation has the same signature as the OFDM constellation
             // above, so only the method name selects which set of points is fetched.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserConstellationTrace(selectorStrings, timeout, out ofdmModAccConstellationArray);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserConstellationTrace(selectorStrings, timeout, out ofdmModAccConstellationArray);
         }
 
         /// <summary>
@@ -431,7 +431,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The user-stream data EVM per-symbol trace is forwarded by reference. It mirrors the
             // chain variant but is indexed by user stream.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The user-stream pilot EVM trace shares its signature with the data version above.
             // Pick it by name.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamPilotRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamPilotRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -468,7 +468,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The user-stream per-subcarrier EVM is forwarded by reference, and its axis is
             // subcarriers, not symbols.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamRmsEvmPerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamRmsEvmPerSubcarrierMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -487,7 +487,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The combined user-stream per-symbol EVM is forwarded by reference, with the same
             // status handling as its chain counterpart.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccUserStreamRmsEvmPerSymbolMeanTrace(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -505,7 +505,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The phase-noise PSD is a PointWaveform passed by reference, unlike the
             // AnalogWaveform traces. Callers must supply that type.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccPhaseNoisePSDMeanTrace(selectorString, timeout, ref pointWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchOFDMModAccPhaseNoisePSDMeanTrace(selectorString, timeout, ref pointWaveform);
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The rise trace comes back through an out array sized by the callee. The whole
             // selector array is forwarded.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchPowerRampRiseTrace(selectorStrings, timeout, out powerRampRiseTrace);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchPowerRampRiseTrace(selectorStrings, timeout, out powerRampRiseTrace);
         }
 
         /// <summary>
@@ -540,7 +540,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         public static int FetchPowerRampFallTrace(NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IDriverOperations driverOperations, string[] selectorStrings, double timeout, out NationalInstruments.AnalogWaveform<System.Single>[] powerRampFallTrace)
         {
             // The fall counterpart of the rise fetch uses the same array-in and out-array pattern.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchPowerRampFallTrace(selectorStrings, timeout, out powerRampFallTrace);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchPowerRampFallTrace(selectorStrings, timeout, out powerRampFallTrace);
         }
 
         /// <summary>
@@ -558,7 +558,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The composite mask is returned as a Spectrum<Single> by reference, so it can be
             // overlaid on the spectrum fetched below.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchSemCompositeMaskTrace(selectorString, timeout, ref compositeMaskTrace);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchSemCompositeMaskTrace(selectorString, timeout, ref compositeMaskTrace);
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The SEM spectrum is fetched separately from the mask, and each call has its own
             // status code.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchSemSpectrum(selectorString, timeout, ref spectrum);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchSemSpectrum(selectorString, timeout, ref spectrum);
         }
 
         /// <summary>
@@ -594,7 +594,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         {
             // The time-domain power trace for Transmit Power is forwarded by reference. Its values
             // are in dBm.
-            return ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).FetchTxPAnalogWaveform(selectorString, timeout, ref analogWaveform);
+            return ((IModeOperationsInternal)driverOperations.ModeOperations).FetchTxPAnalogWaveform(selectorString, timeout, ref analogWaveform);
         }
 
         /// <summary>
@@ -609,7 +609,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         /// </param>
         public static void OFDMModAccNoiseCalibrate(NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IDriverOperations driverOperations, bool sharedLOConnection)
         {
-            ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).OFDMModAccNoiseCalibrate(sharedLOConnection);
+            ((IModeOperationsInternal)driverOperations.ModeOperations).OFDMModAccNoiseCalibrate(sharedLOConnection);
         }
 
         /// <summary>
@@ -618,7 +618,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         /// <param name="driverOperations">An instance of <see cref="NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IDriverOperations" />.</param>
         public static void PerformOFDMModAccAutoLevel(NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IDriverOperations driverOperations)
         {
-            ((_RFmxLteLib.IModeOperationsInternal)driverOperations.ModeOperations).PerformOFDMModAccAutoLevel();
+            ((IModeOperationsInternal)driverOperations.ModeOperations).PerformOFDMModAccAutoLevel();
         }
 
         /// <summary>
@@ -634,7 +634,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan
         /// The RFmx driver uses this value only when the <b>Reference Waveform Configuration</b> attribute is set to User.</param>
         public static void ConfigureReferenceWaveformForOFDMModAcc(NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IDriverOperations driveroperations, string selectorstring, NationalInstruments.ComplexWaveform<NationalInstruments.ComplexSingle> referencewaveform)
         {
-            ((_RFmxLteLib.IModeOperationsInternal)driveroperations.ModeOperations).ConfigureReferenceWaveformForOFDMModAcc(selectorstring, referencewaveform);
+            ((IModeOperationsInternal)driveroperations.ModeOperations).ConfigureReferenceWaveformForOFDMModAcc(selectorstring, referencewaveform);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal
         /// through an out sequence, unlike the single-selector fetches that fill a caller-supplied
         /// waveform.
         /// </summary>
-        int FetchDSSSModAccConstellationTrace(string[] selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> dsssModAccConstellationArray);
+        int FetchDSSSModAccConstellationTrace(string[] selectorStrings, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> dsssModAccConstellationArray);
         /// <summary>
         /// The int result is the fetch status; the trace is written into the ref waveform, so
         /// callers may pass an existing waveform for the method to fill or replace.
@@ -48,10 +48,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal
         /// Array-selector overloads like this one produce their waveforms through out parameters,
         /// so any value the caller held in that variable is not read.
         /// </summary>
-        int FetchOFDMModAccSpectralFlatnessMeanTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] analogWaveforms);
-        int FetchOFDMModAccUnusedToneErrorMeanTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] analogWaveforms);
-        int FetchOFDMModAccConstellationTrace(string[] selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray);
-        int FetchOFDMModAccUserConstellationTrace(string[] selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray);
+        int FetchOFDMModAccSpectralFlatnessMeanTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] analogWaveforms);
+        int FetchOFDMModAccUnusedToneErrorMeanTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] analogWaveforms);
+        int FetchOFDMModAccConstellationTrace(string[] selectorStrings, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray);
+        int FetchOFDMModAccUserConstellationTrace(string[] selectorStrings, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray);
         int FetchOFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace(string selectorString, double timeout, ref AnalogWaveform<float> analogWaveform);
         int FetchOFDMModAccUserStreamPilotRmsEvmPerSymbolMeanTrace(string selectorString, double timeout, ref AnalogWaveform<float> analogWaveform);
         int FetchOFDMModAccUserStreamRmsEvmPerSubcarrierMeanTrace(string selectorString, double timeout, ref AnalogWaveform<float> analogWaveform);
@@ -64,8 +64,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal
         /// Rise and fall traces are fetched separately, each taking several selectors and returning
         /// an array of waveforms.
         /// </summary>
-        int FetchPowerRampRiseTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] powerRampRiseTrace);
-        int FetchPowerRampFallTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] powerRampFallTrace);
+        int FetchPowerRampRiseTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] powerRampRiseTrace);
+        int FetchPowerRampFallTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] powerRampFallTrace);
         /// <summary>
         /// The composite mask and the measured spectrum come from separate calls, so comparing them
         /// needs two fetches with matching selectors.

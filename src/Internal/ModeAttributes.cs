@@ -76,7 +76,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal
         /// After an error the standard is read back first, since every other attribute's state
         /// depends on it.
         /// </summary>
-        public static IEnumerable<IDriverAttribute> GetAttributesThatNeedTobeQueriedInErroredState(IDictionary<string, IDriverAttribute> modeAttributesByTag, IEnumerable<IDriverAttribute> attributes)
+        public static IEnumerable<IDriverAttribute> GetAttributesThatNeedToBeQueriedInErroredState(IDictionary<string, IDriverAttribute> modeAttributesByTag, IEnumerable<IDriverAttribute> attributes)
         {
             return new List<IDriverAttribute> { modeAttributesByTag[AttributeTag.Standard.ToString()] };
         }

@@ -54,8 +54,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal
             channelBandwidthArray = Enumerable.Repeat(ChannelBandwidth, centerFrequencyArray.Length).ToArray();
         }
 
-        public int FetchDSSSModAccConstellationTrace(string[] selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> dsssModAccConstellationArray)
-            => _wlan.FetchConstellations(AttributeTag.DSSSModAcc_Trace_ConstellationTrace.ToString(), selectorString, timeout, out dsssModAccConstellationArray);
+        public int FetchDSSSModAccConstellationTrace(string[] selectorStrings, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> dsssModAccConstellationArray)
+            => _wlan.FetchConstellations(AttributeTag.DSSSModAcc_Trace_ConstellationTrace.ToString(), selectorStrings, timeout, out dsssModAccConstellationArray);
 
         public int FetchDSSSModAccEVMPerChipMeanTrace(string selectorString, double timeout, ref AnalogWaveform<float> evmPerChipTrace)
             => _wlan.FetchWaveform(AttributeTag.DSSSModAcc_Trace_EVMPerChipMeanTrace.ToString(), selectorString, timeout, ref evmPerChipTrace);
@@ -102,17 +102,17 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal
         public int FetchOFDMModAccPreambleFrequencyErrorTrace(string selectorString, double timeout, ref AnalogWaveform<float> analogWaveform)
             => _wlan.FetchWaveform(AttributeTag.OFDMModAcc_Trace_PreambleFrequencyErrorTrace.ToString(), selectorString, timeout, ref analogWaveform);
 
-        public int FetchOFDMModAccSpectralFlatnessMeanTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] analogWaveforms)
-            => _wlan.FetchWaveforms(AttributeTag.OFDMModAcc_Trace_SpectralFlatnessMeanTrace.ToString(), selectorString, timeout, out analogWaveforms);
+        public int FetchOFDMModAccSpectralFlatnessMeanTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] analogWaveforms)
+            => _wlan.FetchWaveforms(AttributeTag.OFDMModAcc_Trace_SpectralFlatnessMeanTrace.ToString(), selectorStrings, timeout, out analogWaveforms);
 
-        public int FetchOFDMModAccUnusedToneErrorMeanTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] analogWaveforms)
-            => _wlan.FetchWaveforms(AttributeTag.OFDMModAcc_Trace_UnusedToneErrorMeanTrace.ToString(), selectorString, timeout, out analogWaveforms);
+        public int FetchOFDMModAccUnusedToneErrorMeanTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] analogWaveforms)
+            => _wlan.FetchWaveforms(AttributeTag.OFDMModAcc_Trace_UnusedToneErrorMeanTrace.ToString(), selectorStrings, timeout, out analogWaveforms);
 
-        public int FetchOFDMModAccConstellationTrace(string[] selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray)
-            => _wlan.FetchConstellations(AttributeTag.OFDMModAcc_Trace_ConstellationTrace.ToString(), selectorString, timeout, out ofdmModAccConstellationArray);
+        public int FetchOFDMModAccConstellationTrace(string[] selectorStrings, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray)
+            => _wlan.FetchConstellations(AttributeTag.OFDMModAcc_Trace_ConstellationTrace.ToString(), selectorStrings, timeout, out ofdmModAccConstellationArray);
 
-        public int FetchOFDMModAccUserConstellationTrace(string[] selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray)
-            => _wlan.FetchConstellations(AttributeTag.OFDMModAcc_Trace_UserConstellationTrace.ToString(), selectorString, timeout, out ofdmModAccConstellationArray);
+        public int FetchOFDMModAccUserConstellationTrace(string[] selectorStrings, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> ofdmModAccConstellationArray)
+            => _wlan.FetchConstellations(AttributeTag.OFDMModAcc_Trace_UserConstellationTrace.ToString(), selectorStrings, timeout, out ofdmModAccConstellationArray);
 
         public int FetchOFDMModAccUserStreamDataRmsEvmPerSymbolMeanTrace(string selectorString, double timeout, ref AnalogWaveform<float> analogWaveform)
             => _wlan.FetchWaveform(AttributeTag.OFDMModAcc_Trace_UserStreamDataRmsEvmPerSymbolMeanTrace.ToString(), selectorString, timeout, ref analogWaveform);
@@ -129,11 +129,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Internal
         public int FetchOFDMModAccPhaseNoisePSDMeanTrace(string selectorString, double timeout, ref PointWaveform pointWaveform)
             => _wlan.FetchPointWaveform(AttributeTag.OFDMModAcc_Trace_PhaseNoisePSDMeanTrace.ToString(), selectorString, timeout, ref pointWaveform);
 
-        public int FetchPowerRampRiseTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] powerRampRiseTrace)
-            => _wlan.FetchWaveforms(AttributeTag.PowerRamp_Rise_Trace.ToString(), selectorString, timeout, out powerRampRiseTrace);
+        public int FetchPowerRampRiseTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] powerRampRiseTrace)
+            => _wlan.FetchWaveforms(AttributeTag.PowerRamp_Rise_Trace.ToString(), selectorStrings, timeout, out powerRampRiseTrace);
 
-        public int FetchPowerRampFallTrace(string[] selectorString, double timeout, out AnalogWaveform<float>[] powerRampFallTrace)
-            => _wlan.FetchWaveforms(AttributeTag.PowerRamp_Fall_Trace.ToString(), selectorString, timeout, out powerRampFallTrace);
+        public int FetchPowerRampFallTrace(string[] selectorStrings, double timeout, out AnalogWaveform<float>[] powerRampFallTrace)
+            => _wlan.FetchWaveforms(AttributeTag.PowerRamp_Fall_Trace.ToString(), selectorStrings, timeout, out powerRampFallTrace);
 
         public int FetchSemCompositeMaskTrace(string selectorString, double timeout, ref Spectrum<float> compositeMaskTrace)
             => _wlan.FetchSpectrum(AttributeTag.SEM_Trace_CompositeMask.ToString(), selectorString, timeout, ref compositeMaskTrace);
