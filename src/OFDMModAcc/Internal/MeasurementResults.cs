@@ -1299,7 +1299,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                  AttributeFactory.CreateIntegerAttribute(
                     AttributeAccess.Output,
                     UpdateBehavior.AllSignalsAndResults,
-                    10502197,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_NumberofUsers,
                     new Dictionary<string, int> { { "WLANSignal" , 0 },{ "WLANResult" , 0 }  },
                     true,
                     true,
@@ -1314,7 +1314,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                  AttributeFactory.CreateIntegerAttribute(
                     AttributeAccess.Output,
                     UpdateBehavior.AllSignalsAndResults,
-                    10502196,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_RUOffset,
                     new Dictionary<string, int> { { "WLANSignal" , 0 },{ "WLANResult" , 0 },{ "WLANUserResult" , 0 } },
                     true,
                     true,
@@ -1333,7 +1333,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                  AttributeFactory.CreateEnumAttribute<long>(
                     AttributeAccess.Output,
                     UpdateBehavior.AllSignalsAndResults,
-                    10502195,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_RUSize,
                     new Dictionary<string, int> { { "WLANSignal" , 0 },{ "WLANResult" , 0 },{ "WLANUserResult" , 0 } },
                     true,
                     true,
@@ -1370,7 +1370,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                  AttributeFactory.CreateIntegerAttribute(
                     AttributeAccess.Output,
                     UpdateBehavior.AllSignalsAndResults,
-                    10502194,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_MCSIndex,
                     new Dictionary<string, int> { { "WLANSignal" , 0 },{ "WLANResult" , 0 },{ "WLANUserResult" , 0 } },
                     true,
                     true,
@@ -1387,7 +1387,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                  AttributeFactory.CreateEnumAttribute<long>(
                     AttributeAccess.Output,
                     UpdateBehavior.AllSignalsAndResults,
-                    10502314,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_FECCodingType,
                     new Dictionary<string, int> { { "WLANSignal" , 0 },{ "WLANResult" , 0 },{ "WLANUserResult" , 0 } },
                     true,
                     true,
@@ -1407,7 +1407,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                  AttributeFactory.CreateEnumAttribute<long>(
                     AttributeAccess.Output,
                     UpdateBehavior.AllSignalsAndResults,
-                    10502315,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_DCMEnabled,
                     new Dictionary<string, int> { { "WLANSignal" , 0 },{ "WLANResult" , 0 },{ "WLANUserResult" , 0 } },
                     true,
                     true,
@@ -1427,7 +1427,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.OFDMModAcc.Internal
                  AttributeFactory.CreateIntegerAttribute(
                     AttributeAccess.Output,
                     UpdateBehavior.AllSignalsAndResults,
-                    10502201,
+                    AttributeIDs.OFDMModAcc_Results_PPDUInfo_NumberofSpaceTimeStreams,
                     new Dictionary<string, int> { { "WLANSignal" , 0 },{ "WLANResult" , 0 },{ "WLANUserResult" , 0 } },
                     true,
                     true,
