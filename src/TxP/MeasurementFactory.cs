@@ -2,7 +2,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.TxP
 {
     using System;
     using System.Collections.Generic;
-    using _MeasurementInternal = NationalInstruments.InstrumentFramework.RFmx.Wlan.TxP.Internal.Measurement;
 
     /// <summary>
     /// Defines a factory that creates <see cref="Measurement" /> objects.

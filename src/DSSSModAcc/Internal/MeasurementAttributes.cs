@@ -103,7 +103,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.DSSSModAcc.Internal
                 defaultStateChecker,
                 1000L,
                 new DefaultMetricUnitsChecker(RFmx.RFSigAn.Units.Samples),
-                new DefaultIntegerRangeChecker(-1, 2147483647),
+                new DefaultIntegerRangeChecker(-1, int.MaxValue),
                 true));
 
             // The keys 0 through 3 are the stored values and the strings are only display labels.
@@ -274,7 +274,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.DSSSModAcc.Internal
                 defaultStateChecker,
                 10L,
                 new DefaultMetricUnitsChecker(RFmx.RFSigAn.Units.Unitless),
-                new DefaultIntegerRangeChecker(1, 2147483647),
+                new DefaultIntegerRangeChecker(1, int.MaxValue),
                 true));
 
             // This entry is created as a plain boolean attribute instead of a boolean enum, unlike

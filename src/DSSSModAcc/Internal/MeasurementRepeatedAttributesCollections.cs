@@ -20,7 +20,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.DSSSModAcc.Internal
 
             var attributeCollections = new List<IRepeatedAttributesCollection>();
 
-            var nGateCountAttribute = AttributeTag.DSSSModAcc_Power_NumberofCustomGates.ToString();
             // The gate count is coercible within the range 0 to 100, so out-of-range input is
             // adjusted rather than rejected. It defaults to 0, which means no gates exist until
             // the user raises the count.
@@ -33,7 +32,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.DSSSModAcc.Internal
                     true,
                     false,
                     "Number of Custom Gates",
-                    nGateCountAttribute,
+                    AttributeTag.DSSSModAcc_Power_NumberofCustomGates.ToString(),
                     GateMeasurementFolder,
                     defaultStateChecker,
                     0L,

@@ -81,8 +81,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.PowerRamp.Internal
     /// </summary>
     internal sealed class MeasurementTraces
     {
-        private static readonly string _measurementTraceEnabledtag = AttributeTag.PowerRamp_AllTracesEnabled.ToString();
-        private static readonly string _measurementEnabledtag = AttributeTag.PowerRamp_MeasurementEnabled.ToString();
+        private static readonly string _measurementTraceEnabledTag = AttributeTag.PowerRamp_AllTracesEnabled.ToString();
+        private static readonly string _measurementEnabledTag = AttributeTag.PowerRamp_MeasurementEnabled.ToString();
         /// <summary>
         /// Both traces report their values in percent, so one checker instance is shared between
         /// them.
@@ -96,11 +96,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.PowerRamp.Internal
             // The legend labels are listed in plot order: raw, processed, threshold and power
             // reference. Keep them aligned with the plots the fetch delegate returns.
             traces.Add(TraceFactory.CreatePowerRampTrace(
-                CreateWaveformTraceAttributes(Strings.PowerRampRiseTracelabel, AttributeTag.PowerRamp_Rise_Trace.ToString(), StaticModeOperations.FetchPowerRampRiseTrace, _percentUnitsChecker, new string[] { Strings.PowerRampRawPlotLabel, Strings.PowerRampProcessedPlotLabel, Strings.PowerRampThresholdPlotLabel, Strings.PowerRampPowerReferencePlotLabel }),
+                CreateWaveformTraceAttribute(Strings.PowerRampRiseTracelabel, AttributeTag.PowerRamp_Rise_Trace.ToString(), StaticModeOperations.FetchPowerRampRiseTrace, _percentUnitsChecker, new string[] { Strings.PowerRampRawPlotLabel, Strings.PowerRampProcessedPlotLabel, Strings.PowerRampThresholdPlotLabel, Strings.PowerRampPowerReferencePlotLabel }),
                 CreateAttributesDeterminingTraceAvailability(modeAttributes), Strings.PowerRampRiseTracelabel, ConfigurationLexicon.PowerRampRiseTrace));
 
             traces.Add(TraceFactory.CreatePowerRampTrace(
-                CreateWaveformTraceAttributes(Strings.PowerRampFallTracelabel, AttributeTag.PowerRamp_Fall_Trace.ToString(), StaticModeOperations.FetchPowerRampFallTrace, _percentUnitsChecker, new string[] { Strings.PowerRampRawPlotLabel, Strings.PowerRampProcessedPlotLabel, Strings.PowerRampThresholdPlotLabel, Strings.PowerRampPowerReferencePlotLabel }),
+                CreateWaveformTraceAttribute(Strings.PowerRampFallTracelabel, AttributeTag.PowerRamp_Fall_Trace.ToString(), StaticModeOperations.FetchPowerRampFallTrace, _percentUnitsChecker, new string[] { Strings.PowerRampRawPlotLabel, Strings.PowerRampProcessedPlotLabel, Strings.PowerRampThresholdPlotLabel, Strings.PowerRampPowerReferencePlotLabel }),
                 CreateAttributesDeterminingTraceAvailability(modeAttributes), Strings.PowerRampFallTracelabel, ConfigurationLexicon.PowerRampFallTrace));
 
             return traces;
@@ -110,12 +110,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.PowerRamp.Internal
         /// The identifier 0 and the empty folder keep this attribute out of the numbered settings.
         /// It is reached only through its trace.
         /// </summary>
-        private static IDriverAttribute CreateWaveformTraceAttributes(string label, string traceTag, AttributeFactory.FetchWaveformArrayDelegate fetchWaveformArrayDelegate, IUnitsChecker unitsChecker, IEnumerable<string> plotLegendLabels)
+        private static IDriverAttribute CreateWaveformTraceAttribute(string label, string traceTag, AttributeFactory.FetchWaveformArrayDelegate fetchWaveformArrayDelegate, IUnitsChecker unitsChecker, IEnumerable<string> plotLegendLabels)
         {
             // The state checker needs both the measurement and all traces to be enabled before the
             // trace is available.
             return AttributeFactory.CreateFloatWaveformArrayAttribute(AttributeAccess.ReadOnly, UpdateBehavior.UpdateSignal, 0, new Dictionary<string, int> { { "WLANSignal", 0 }, { "WLANResult", 0 } },
-                true, label, traceTag, string.Empty, new MeasurementTraceStateChecker(_measurementEnabledtag, _measurementTraceEnabledtag), new SingleElementSelectorStringsBuilder(new Dictionary<string, int> { { "WLANSignal", 0 }, { "WLANResult", 0 } }),
+                true, label, traceTag, string.Empty, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), new SingleElementSelectorStringsBuilder(new Dictionary<string, int> { { "WLANSignal", 0 }, { "WLANResult", 0 } }),
                 fetchWaveformArrayDelegate, unitsChecker, plotLegendLabels);
         }
 
@@ -126,7 +126,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.PowerRamp.Internal
         /// </summary>
         private static IEnumerable<IDriverAttribute> CreateAttributesDeterminingTraceAvailability(IEnumerable<IDriverAttribute> modeAttributes)
         {
-            return new List<IDriverAttribute>() { AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementEnabledtag), AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementTraceEnabledtag) };
+            return new List<IDriverAttribute>() { AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementEnabledTag), AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementTraceEnabledTag) };
         }
     }
 }

@@ -107,8 +107,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Sem.Internal
         }
 
         /// <summary>
-        /// Must be declared before it is read; as a static field it is set up before any instance
-        /// method can use it.
+        /// As a static field it is set up before any instance method can use it.
         /// </summary>
         private static readonly AttributeTag[] _attributesForDataCaptureConfiguration = new AttributeTag[]
         {

@@ -20,7 +20,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Sem.Internal
             // Number of offsets uses the signal and segment selectors. Zero is accepted, which
             // leaves the mask with no offsets; the value can be coerced into Range(0,
             // int.MaxValue).
-            var offest = CreateIntegerCoercibleAttribute(
+            var numberOfOffsets = CreateIntegerCoercibleAttribute(
                 AttributeAccessBehavior.ReadWrite,
                 UpdateBehavior.CommitRequired,
                 10506246,
@@ -44,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Sem.Internal
             // coerces its values. CreateOffsetInstance is called once for each index to build that
             // offset's group.
             collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                offest,
+                numberOfOffsets,
                 CreateEnumAttribute<long>(
                     AttributeAccessBehavior.MonitorModeReadOnly,
                     UpdateBehavior.CoerceValues,
@@ -75,10 +75,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Sem.Internal
         public static IRepeatedAttributeGroup CreateOffsetInstance(IRepeatedAttributesCollection parent, int index)
         {
             var attributes = CreateOffsetAttributes(parent.IndexAttribute, index);
-            // Offsets have no nested result collections, so the list is empty and given a capacity
+            // Offsets have no nested collections, so the list is empty and given a capacity
             // of 0.
-            var results = new List<IRepeatedAttributesCollection>(0);
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, results);
+            var children = new List<IRepeatedAttributesCollection>(0);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, children);
         }
 
         private static List<IDriverAttribute> CreateOffsetAttributes(IDriverAttribute parentIndexAttribute, int index)

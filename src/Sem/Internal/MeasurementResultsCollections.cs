@@ -70,8 +70,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Sem.Internal
             // once per offset; the count is read after each measurement and may be any value from
             // 0 to int.MaxValue, so an empty result set is a valid outcome that yields no offset
             // groups.
-            IRepeatedAttributesCollection repeatedResult = RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfOffsets, indexOfOffset, CreateOffsetResultsInstance);
-            collections.Add(repeatedResult);
+            collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfOffsets, indexOfOffset, CreateOffsetResultsInstance));
 
             return collections;
         }
@@ -82,16 +81,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.Sem.Internal
             // selector key, which is what ties the group to a single measured offset; the other
             // selector keys stay at 0.
             List<IDriverAttribute> results = CreateOffsetResults(index);
-            // The group is created with an empty parent list, so no further repeated collection is
-            // nested under an offset.
-            List<IRepeatedAttributesCollection> parentAttributes = new List<IRepeatedAttributesCollection>();
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(results, parentAttributes);
+            // The group is created with an empty list of nested collections, so no further
+            // repeated collection is nested under an offset.
+            List<IRepeatedAttributesCollection> children = new List<IRepeatedAttributesCollection>();
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(results, children);
         }
 
         #region AttributeCreation
 
         /// <summary>
-        /// Builds the fixed set of per-offset results, eleven for the lower side followed by eleven
+        /// Builds the fixed set of per-offset results, twelve for the lower side followed by twelve
         /// for the upper side, each drawn from the same selector with only the offset index
         /// varying. Each result is read-only, refreshed after a measurement, and gated on the SEM
         /// measurement-enabled state.

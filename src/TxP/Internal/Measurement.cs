@@ -46,8 +46,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Wlan.TxP.Internal
         public static string MeasurementName => "Transmit Power";
 
         /// <summary>
-        /// The first identifier of the TxP block. It has to match the identifier of
-        /// TxP_MeasurementEnabled in MeasurementAttributes.
+        /// The first identifier of the TxP block. It has to match the driver's identifier
+        /// of TxP_MeasurementEnabled.
         /// </summary>
         public static int MeasurementEnabledAttributeIdentifier => 10489856;
 
