@@ -132,22 +132,22 @@ namespace Example
             switch (attribute.Data)
             {
                 case AnalogWaveform<float> waveform:
-                    plots = new[] { First(waveform.Samples) };
+                    plots = new[] { FirstValues(waveform.Samples) };
                     break;
                 case AnalogWaveform<float>[] waveforms:
-                    plots = waveforms.Select(waveform => First(waveform.Samples));
+                    plots = waveforms.Select(waveform => FirstValues(waveform.Samples));
                     break;
                 case IEnumerable<GenericWaveform<ComplexSingle>> constellations:
-                    plots = constellations.Select(constellation => First(constellation.Samples));
+                    plots = constellations.Select(constellation => FirstValues(constellation.Samples));
                     break;
                 case PointWaveform waveform:
-                    plots = new[] { First(waveform.X.Zip(waveform.Y, (x, y) => $"({x}, {y})")) };
+                    plots = new[] { FirstValues(waveform.X.Zip(waveform.Y, (x, y) => $"({x}, {y})")) };
                     break;
                 case IEnumerable<PointWaveform> waveforms:
-                    plots = waveforms.Select(waveform => First(waveform.X.Zip(waveform.Y, (x, y) => $"({x}, {y})")));
+                    plots = waveforms.Select(waveform => FirstValues(waveform.X.Zip(waveform.Y, (x, y) => $"({x}, {y})")));
                     break;
                 case Spectrum<float> spectrum:
-                    plots = new[] { First(spectrum.Data) };
+                    plots = new[] { FirstValues(spectrum.Data) };
                     break;
                 default:
                     plots = new[] { "no data" };
@@ -157,7 +157,7 @@ namespace Example
             return string.Join("; ", plots.Select((plot, index) => index < labels.Count ? $"{labels[index]}: {plot}" : plot));
         }
 
-        private static string First<T>(IEnumerable<T> values)
+        private static string FirstValues<T>(IEnumerable<T> values)
         {
             var list = values.ToList();
             return string.Join(" ", list.Take(5).Select(value => Convert.ToString(value, CultureInfo.InvariantCulture))) + (list.Count > 5 ? " ..." : "");

@@ -211,7 +211,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public Units Units { get; private set; }
 
-        /// <summary>True while the value differs from what was last configured or queried.</summary>
+        /// <summary>True once the value has been set since it was last configured, queried or marked clean.</summary>
         public bool IsDirty { get; private set; }
 
         public virtual T CurrentValue

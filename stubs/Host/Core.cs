@@ -25,7 +25,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         Units Units { get; }
 
-        /// <summary>True while the value differs from what was last configured or queried.</summary>
+        /// <summary>True once the value has been set since it was last configured, queried or marked clean.</summary>
         bool IsDirty { get; }
 
         void MarkClean();

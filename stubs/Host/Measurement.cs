@@ -99,7 +99,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 groupings = new Dictionary<string, IEnumerable<string>> { { ShortName, _results.Select(result => result.Tag).Distinct().ToList() } };
             }
             var results = _results.Select(result => (result, instance: string.Empty)).Concat(_resultCollections.GetGroupAttributes()).ToList();
-            var tables = groupings.Select(grouping => new ResultsTablesGrouping(grouping.Key, grouping.Value.SelectMany(tag => results.Where(result => result.Item1.Tag == tag)).ToList())).ToList();
+            var tables = groupings.Select(grouping => new ResultsTablesGrouping(grouping.Key, grouping.Value.SelectMany(tag => results.Where(entry => entry.Item1.Tag == tag)).ToList())).ToList();
             var listed = new HashSet<string>(groupings.SelectMany(grouping => grouping.Value));
             foreach (IRepeatedAttributesCollection collection in _resultCollections)
             {

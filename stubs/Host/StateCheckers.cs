@@ -2,7 +2,6 @@
 // formatters: each computes from the attributes what its name says, no more.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 
@@ -279,19 +278,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
     public interface INumericValueFormatter
     {
-        string Format(double value);
     }
 
     public class NumericValueFormatter : INumericValueFormatter
     {
-        private readonly string _format;
-
-        public NumericValueFormatter(string format = "G6")
-        {
-            _format = format;
-        }
-
-        public string Format(double value) => value.ToString(_format, CultureInfo.InvariantCulture);
     }
 
     public class SecondsFormatter : NumericValueFormatter
@@ -314,7 +304,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         public static INumericValueFormatter CreateFrequencyValueFormatter() => new FrequencyFormatter();
 
-        public static INumericValueFormatter CreateFixedPrecisionSIValueFormatter(int digits) => new NumericValueFormatter("F" + digits);
+        public static INumericValueFormatter CreateFixedPrecisionSIValueFormatter(int digits) => new NumericValueFormatter();
     }
 
     public static class AttributeUtility
